@@ -376,10 +376,10 @@ public partial class LevelEditorScript : MonoBehaviour
                         else
                         {
                             Vector3 pos = this.TweenPREFABS[this.TweenPREFABSNUM].transform.position;
-                            pos.x = Mathf.RoundToInt((this.wpoint.x + this.mouse_distant_x) * 10f) * 0.1f;
+                            pos.x = Mathf.RoundToInt((this.wpoint.x + this.mouse_distant_x) * 10f) / 10f;
                             this.TweenPREFABS[this.TweenPREFABSNUM].transform.position = pos;
                             pos = this.TweenPREFABS[this.TweenPREFABSNUM].transform.position;
-                            pos.y = Mathf.RoundToInt((this.wpoint.y + this.mouse_distant_y) * 10f) * 0.1f;
+                            pos.y = Mathf.RoundToInt((this.wpoint.y + this.mouse_distant_y) * 10f) / 10f;
                             this.TweenPREFABS[this.TweenPREFABSNUM].transform.position = pos;
                         }
                         // Only the GUI fields are updated here; the marker values reach the level
@@ -411,10 +411,10 @@ public partial class LevelEditorScript : MonoBehaviour
                         else
                         {
                             Vector3 pos = this.HintPREFABS[this.TweenPREFABSNUM].transform.position;
-                            pos.x = Mathf.RoundToInt((this.wpoint.x + this.mouse_distant_x) * 10f) * 0.1f;
+                            pos.x = Mathf.RoundToInt((this.wpoint.x + this.mouse_distant_x) * 10f) / 10f;
                             this.HintPREFABS[this.TweenPREFABSNUM].transform.position = pos;
                             pos = this.HintPREFABS[this.TweenPREFABSNUM].transform.position;
-                            pos.y = Mathf.RoundToInt((this.wpoint.y + this.mouse_distant_y) * 10f) * 0.1f;
+                            pos.y = Mathf.RoundToInt((this.wpoint.y + this.mouse_distant_y) * 10f) / 10f;
                             this.HintPREFABS[this.TweenPREFABSNUM].transform.position = pos;
                         }
                         this.GUIhintX[this.TweenPREFABSNUM] = this.HintPREFABS[this.TweenPREFABSNUM].transform.position.x.ToString();
@@ -476,8 +476,8 @@ public partial class LevelEditorScript : MonoBehaviour
                     {
                         // Without Shift the drop point is snapped to tenths, for example 1.234
                         // becomes 1.2.
-                        this.wpoint.x = Mathf.RoundToInt(this.wpoint.x * 10f) * 0.1f;
-                        this.wpoint.y = Mathf.RoundToInt(this.wpoint.y * 10f) * 0.1f;
+                        this.wpoint.x = Mathf.RoundToInt(this.wpoint.x * 10f) / 10f;
+                        this.wpoint.y = Mathf.RoundToInt(this.wpoint.y * 10f) / 10f;
                     }
                     // Drops outside ±7.5 by ±5.5 world units are ignored, and nothing is added.
                     if (this.wpoint.x < 7.5f && this.wpoint.x > -7.5f && this.wpoint.y < 5.5f && this.wpoint.y > -5.5f)
