@@ -22,7 +22,7 @@ public class EditorScene
     public CEditorBridge bridge;
 
     Vector2 m_mouse = new Vector2(640, 360);
-    int m_pageCallsShown, m_soundsShown;
+    int m_pageCallsShown, m_soundsShown, m_logShown;
 
     public static EditorScene Build()
     {
@@ -213,6 +213,14 @@ public class EditorScene
             default:
                 output.WriteLine("unknown command: " + words[0]);
                 break;
+        }
+        // The frames go on after an action, so that its effect shows.
+        if (!new[] { "screen", "scene", "xml" }.Contains(words[0]))
+            Frame(new KeyCode[0]);
+        for (; m_logShown < Host.log.Count; m_logShown++)
+        {
+            if (Host.log[m_logShown].StartsWith("Exception: "))
+                output.WriteLine("error: " + Host.log[m_logShown].Split('\n')[0]);
         }
         for (; m_pageCallsShown < Host.pageCalls.Count; m_pageCallsShown++)
         {

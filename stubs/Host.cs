@@ -102,11 +102,22 @@ namespace UnityEngine
             return found;
         }
 
+        /// <summary>
+        /// As in Unity, an exception in a script's message is logged and the frame goes on.
+        /// </summary>
         static void Call(Component c, string name)
         {
             MethodInfo m = Method(c.GetType(), name);
-            if (m != null && m.GetParameters().Length == 0)
+            if (m == null || m.GetParameters().Length != 0)
+                return;
+            try
+            {
                 m.Invoke(c, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.Log("Exception: " + e.InnerException);
+            }
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
+/// <summary>One short test a job of the editor, driven through the example's scene.</summary>
 public class EditorJobs
 {
     [Fact]
@@ -11,5 +13,349 @@ public class EditorJobs
         Assert.Contains("<Bonus ropehigh=\"25\" ropelow=\"20\" />", s.xml);
         Assert.Equal(-0.32f, s.editor.Items1GROUPS[0].transform.position.y);
         Assert.All(s.editor.ObjGroupsGroups.Skip(1), g => Assert.Equal(-10.32f, g.transform.position.y));
+    }
+
+    [Fact]
+    public void E2_XmlWindowEditsAndAppliesTheText()
+    {
+        Session s = new Session();
+        s.Click("Show XML");
+        s.Run("click 200 300");
+        for (int i = s.xml.IndexOf("</Level>"); i < s.xml.Length; )
+            s.Run("key Backspace");
+        s.Run("type <Obj type=\"BirdDark\" x=\"1\" y=\"2\"/></Level>");
+        s.Click("Apply", 0);
+        Assert.Contains("<Obj type=\"Bird\" x=\"1\" y=\"2\" name=\"BirdDark1\" />", s.xml);
+        Assert.Equal(new Vector3(1, 2, 0), s.Position("BirdDark1"));
+    }
+
+    [Fact]
+    public void E3_ApplyLaysOutTheLevelAndWritesTheOpenWindow()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 0, 0);
+        s.Click("Play");
+        s.Field("X", "2");
+        s.Away();
+        s.Run("key Return shift");
+        Assert.True(s.scene.bridge.m_staticDecode);
+        Assert.Equal("Apply", s.editor.Apply_text);
+        Assert.Contains("x=\"2\"", s.xml);
+        Assert.Equal(2, s.Position("Rock1").x);
+    }
+
+    [Fact]
+    public void E4_PlayAndStop()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 0, 0);
+        s.Click("Add Tween");
+        s.Click("Play");
+        Assert.False(s.scene.bridge.m_staticDecode);
+        Assert.Equal(-1000, s.editor.TweenPREFABS[0].transform.position.z);
+        Assert.Equal(-100, s.editor.EditorMark.transform.position.y);
+        s.Click("Stop");
+        Assert.True(s.scene.bridge.m_staticDecode);
+        s.Run("key P shift");
+        Assert.Equal("Stop", s.Control("Stop").text);
+    }
+
+    [Fact]
+    public void E5_NewSceneReplacesTheLevelWithTheTemplate()
+    {
+        Session s = new Session();
+        string template = s.xml;
+        s.Drop("Bird", 1, 1);
+        s.Click("New Scene");
+        Assert.Equal(template, s.xml);
+        Assert.DoesNotContain(Host.sceneObjects, o => o.name.StartsWith("Objects/"));
+    }
+
+    [Fact]
+    public void E6_SaveSceneSendsTheLevelOnOneLine()
+    {
+        Session s = new Session();
+        s.Click("Save Scene");
+        var call = Host.pageCalls.Last();
+        Assert.Equal("SaveLevel", call.Key);
+        Assert.Equal(s.xml.Replace("\r", "").Replace("\n", "\\n"), call.Value[0]);
+        Assert.DoesNotContain("\n", (string)call.Value[0]);
+    }
+
+    [Fact]
+    public void E7_LoadSceneAsksThePageAndTakesItsLevel()
+    {
+        Session s = new Session();
+        s.Click("Load Scene");
+        Assert.Equal("HideUnityEmbed", Host.pageCalls.Last().Key);
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "<Level><Obj name=\"R\" type=\"Rock\" x=\"1\" y=\"1\"><Obj type=\"Rock\" x=\"1\"/></Obj></Level>");
+        s.Run("load " + file);
+        Assert.Contains("name=\"Rock1\"", s.xml);
+        Assert.Equal(new Vector3(2, 1, 0), s.Position("Rock1"));
+        Assert.True(s.editor.GUIdarklevel);
+        Assert.Contains("type=\"RockDark\"", s.xml);
+    }
+
+    [Fact]
+    public void E8_UndoGoesOneStepBack()
+    {
+        Session s = new Session();
+        s.Drop("Bird", 1, 1);
+        string one = s.xml;
+        s.Drop("Rock", 3, 1);
+        s.Click("Undo");
+        Assert.Equal(one, s.xml);
+        Assert.DoesNotContain(Host.sceneObjects, o => o.name == "Objects/Rock1");
+        s.Drop("Rock", 3, 1);
+        s.Run("key Z shift");
+        Assert.Equal(one, s.xml);
+    }
+
+    [Fact]
+    public void E9_TabsShowTheirFirstGroupAndNextCycles()
+    {
+        Session s = new Session();
+        LevelEditorScript e = s.editor;
+        s.Click("Specials");
+        Assert.Equal(-0.32f, e.SceneryGROUPS[0].transform.position.y);
+        Assert.Equal(-10.32f, e.Items1GROUPS[0].transform.position.y);
+        s.Click("Scenery");
+        Assert.Equal(-0.32f, e.InternalsGROUPS[0].transform.position.y);
+        Assert.Equal(18, e.GUIwindowType);
+        s.Click("Basics");
+        s.Click("Next");
+        Assert.Equal(-0.32f, e.Items1GROUPS[1].transform.position.y);
+        Assert.Equal(-10.32f, e.Items1GROUPS[0].transform.position.y);
+        s.Click("Next");
+        Assert.Equal(-0.32f, e.Items1GROUPS[0].transform.position.y);
+    }
+
+    [Fact]
+    public void E10_LightsTabAddsEditsAndRemovesLights()
+    {
+        Session s = new Session();
+        s.Click("Lights");
+        s.Click("Add Light");
+        s.Click("Add Light");
+        Assert.Equal(new[] { "Light1", "Light2" }, s.editor.ObjLightNames);
+        Assert.Equal("Light2", s.editor.GUIwindowName);
+        s.Field("intensity", "2.5");
+        s.Click("Dark Light");
+        s.Click("Apply");
+        Assert.Contains("<Obj name=\"Light2\" type=\"Light\" intensity=\"2.5\" color=\"#ffdddd\" angx=\"54\" angy=\"-20\" event=\"complete\" />", s.xml);
+        s.Click("Remove");
+        Assert.DoesNotContain("Light2", s.xml);
+        Assert.Contains("Light1", s.xml);
+    }
+
+    [Fact]
+    public void E11_DraggingAPaletteButtonAddsAnObject()
+    {
+        Session s = new Session();
+        s.Drop("Bird", 1.23f, -2.04f);
+        s.Drop("Bird", 3, 3);
+        Assert.Contains("<Obj name=\"Bird1\" type=\"Bird\" x=\"1.2\" y=\"-2\" />", s.xml);
+        Assert.Contains("<Obj name=\"Bird2\" type=\"Bird\" x=\"3\" y=\"3\" />", s.xml);
+        Assert.Equal("Bird2", s.editor.GUIwindowName);
+        Assert.Equal(new Vector3(3, 3, 0), s.Position("Bird2"));
+    }
+
+    [Fact]
+    public void E12_SelectDragAndNudge()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 0, 0);
+        s.Drop("Bird", 3, 0);
+        s.ClickLevel(0, 0);
+        Assert.Equal("Rock1", s.editor.GUIwindowName);
+        s.Drag(0, 0, 1.04f, 2.02f);
+        Assert.Contains("name=\"Rock1\" type=\"Rock\" x=\"1\" y=\"2\"", s.xml);
+        s.Run("hold RightArrow 0.1");
+        Assert.Equal(1.1f, s.Position("Rock1").x, 3);
+        Assert.Contains("x=\"1\" y=\"2\"", s.xml);
+        s.Run("wait " + (s.editor.KeysInterval + 0.1f));
+        Assert.Contains("x=\"1.1\" y=\"2\"", s.xml);
+    }
+
+    [Fact]
+    public void E13_ObjectWindowAppliesRenameRetypeAndReparent()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 1, 0);
+        s.Drop("Rock", 3, 1);
+        Assert.Equal(11, s.editor.GUIwindowType);
+        s.Field("scale", "2");
+        s.Field("ang", "");
+        s.Field("Name", "Big");
+        s.Field("Parent", "Rock1");
+        s.Run("key Return");
+        Assert.Contains("<Obj name=\"Rock1\" type=\"Rock\" x=\"1\" y=\"0\">\n\t\t<Obj name=\"Big1\" type=\"Rock\" x=\"3\" y=\"1\" scale=\"2\" />", s.xml.Replace("\r", ""));
+        Assert.Same(GameObject.Find("Objects/Rock1").transform, GameObject.Find("Objects/Big1").transform.parent);
+        Assert.Equal(new Vector3(4, 1, 0), s.Position("Big1"));
+        s.Field("Type", "Pulley");
+        s.Run("key Return");
+        Assert.Equal(2, s.editor.GUIwindowType);
+        Assert.Equal("PulleyNoCollider", s.Control("PulleyNoCollider").text);
+        Assert.Contains("name=\"Big1\" type=\"Pulley\"", s.xml);
+    }
+
+    [Fact]
+    public void E14_RemoveDeletesTheSelectedObject()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 0, 0);
+        s.Drop("Rock", 3, 0);
+        s.Click("Remove");
+        Assert.DoesNotContain("Rock2", s.xml);
+        Assert.Equal(-1, s.editor.GUIwindowType);
+        s.Away();
+        s.ClickLevel(0, 0);
+        s.Run("key Delete");
+        Assert.DoesNotContain("Rock1", s.xml);
+        Assert.DoesNotContain(Host.sceneObjects, o => o.name.StartsWith("Objects/Rock"));
+    }
+
+    [Fact]
+    public void E15_DuplicateCopiesTheObjectWithItsChildren()
+    {
+        Session s = new Session();
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "<Level><Obj name=\"Bird1\" type=\"Bird\"/><Obj name=\"Rock1\" type=\"Rock\" x=\"2\" y=\"1\"><Obj name=\"Cutter1\" type=\"InternalCutter\" x=\"1\"/></Obj></Level>");
+        s.Run("load " + file);
+        s.ClickLevel(2, 1);
+        s.Click("Duplicate");
+        Assert.Contains("<Obj name=\"Rock2\" type=\"Rock\" x=\"2\" y=\"1\">\n\t\t<Obj name=\"InternalCutter1\" type=\"InternalCutter\" x=\"1\" />", s.xml.Replace("\r", ""));
+        Assert.Equal(new Vector3(3, 1, 0), s.Position("InternalCutter1"));
+        s.Away();
+        s.ClickLevel(2, 1);
+        s.Run("key D shift");
+        Assert.Contains("name=\"Rock3\"", s.xml);
+    }
+
+    [Fact]
+    public void E16_TweenPathIsAddedEditedDraggedAndDeleted()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 0, 0);
+        s.Click("Add Tween");
+        Assert.Contains("<Tween vel=\"0.7\" start=\"0\" delay=\"0\">\n\t\t\t<Checkpoint x=\"1.5\" y=\"0\" />", s.xml.Replace("\r", ""));
+        s.Click("Add Tween");
+        Assert.Contains("<Checkpoint x=\"2.5\" y=\"0.5\" />", s.xml);
+        s.Field("vel,start,delay", "0.75");
+        s.Click("Apply");
+        Assert.Contains("<Tween vel=\"0.75\" start=\"0\" delay=\"0\">", s.xml);
+        s.Away();
+        s.Drag(2.5f, 0.5f, 2.5f, 3);
+        Assert.Contains("<Checkpoint x=\"2.5\" y=\"3\" />", s.xml);
+        Assert.Equal(3, s.editor.TweenPREFABS[1].transform.position.y);
+        s.Click("Del Tween");
+        s.Click("Del Tween");
+        Assert.DoesNotContain("Tween", s.xml);
+    }
+
+    [Fact]
+    public void E17_AddInternalDropsInsideTheSelectedObject()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 2, 1);
+        s.Click("Add Internal");
+        s.Click("Don't Add");
+        Assert.Equal(0, s.editor.is_adding_internal);
+        s.Click("Add Internal");
+        Assert.Equal(-0.32f, s.editor.InternalsGROUPS[0].transform.position.y);
+        s.Away();
+        s.Drop("InternalCutter", 3, 0.5f);
+        Assert.Contains("<Obj name=\"Rock1\" type=\"Rock\" x=\"2\" y=\"1\">\n\t\t<Obj name=\"InternalCutter1\" type=\"InternalCutter\" x=\"1\" y=\"-0.5\" />", s.xml.Replace("\r", ""));
+        Assert.Equal(new Vector3(3, 0.5f, 0), s.Position("InternalCutter1"));
+        s.Away();
+        s.ClickLevel(2, 1.4f);
+        s.Click("InternalCutter1");
+        Assert.Equal("InternalCutter1", s.editor.GUIwindowName);
+    }
+
+    [Fact]
+    public void E18_PickersFillTheFieldAndApply()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 0, 0);
+        s.Field("knotdist", "4");
+        s.Click("knot");
+        Assert.Contains("action=\"knot\" knotdist=\"0\"", s.xml);
+        s.Click("Scenery");
+        s.Click("OpeningTheme");
+        s.Click("CaveAmbiance");
+        Assert.Contains("music=\"OpeningTheme\" ambiance=\"CaveAmbiance\"", s.xml);
+    }
+
+    [Fact]
+    public void E19_LevelSettingsAndSceneryButtons()
+    {
+        Session s = new Session();
+        s.Drop("Bird", 1, 1);
+        s.Click("Scenery");
+        s.Field("left", "-5");
+        s.Field("right", "");
+        s.Field("xscale", "2");
+        s.Click("Dark Level");
+        s.Click("Apply");
+        Assert.Contains("<Region left=\"-5\" top=\"0\" bottom=\"0\" />", s.xml);
+        Assert.Contains("xscale=\"2\"", s.xml);
+        Assert.Contains("type=\"BirdDark\"", s.xml);
+        s.Click("Specials");
+        s.Away();
+        Vector2 p = s.scene.PaletteButton("Forest");
+        s.Run("click " + p.x + " " + p.y);
+        Assert.Contains("bg=\"Forest\"", s.xml);
+        Assert.Contains("type=\"Bird\"", s.xml);
+    }
+
+    [Fact]
+    public void E20_HintWindowEditsTheHintAndItsPath()
+    {
+        Session s = new Session();
+        s.Click("Scenery");
+        s.Click("Hint");
+        Assert.Equal(32, s.editor.GUIwindowType);
+        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t\t<Checkpoint x=\"1\" y=\"0\" />", s.xml.Replace("\r", ""));
+        s.Field("popup", "1");
+        s.Field("key", "jump");
+        s.Click("Add Last");
+        s.Click("Del First");
+        s.Away();
+        s.Drag(1, 0, 2, 2);
+        Assert.Contains("popup=\"1\" arrow=\"0\" key=\"jump\">", s.xml);
+        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"2\" y=\"2\" />\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
+        s.Click("Add First");
+        s.Click("Del Last");
+        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t\t<Checkpoint x=\"2\" y=\"2\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
+
+        s.Click("Play");
+        s.Drag(-2, 0, 0, 0);
+        s.Click("Stop");
+        s.Click("Basics");
+        s.Click("Scenery");
+        s.Click("Import Hint");
+        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"-2\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-1.4\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-0.8\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-0.2\" y=\"0\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
+        Assert.Single(s.xml.Split("type=\"Hint\"").Skip(1));
+    }
+
+    [Fact]
+    public void E21_MarksFollowTheSelectionAndThePointer()
+    {
+        Session s = new Session();
+        s.Drop("Rock", 2, 1);
+        Vector3 mark = s.scene.paletteCamera.WorldToScreenPoint(s.editor.EditorMark.transform.position);
+        Vector3 rock = s.scene.levelCamera.WorldToScreenPoint(s.Position("Rock1"));
+        Assert.Equal(rock.x, mark.x, 2);
+        Assert.Equal(rock.y, mark.y, 2);
+        s.Click("Add Internal");
+        s.Away();
+        Vector3 pointer = s.scene.paletteCamera.WorldToScreenPoint(s.editor.InternalMark.transform.position);
+        Assert.Equal(300, pointer.x, 2);
+        Assert.Equal(Screen.height - 100, pointer.y, 2);
+        s.Click("Play");
+        Assert.Equal(-100, s.editor.EditorMark.transform.position.y);
+        Assert.Equal(-100, s.editor.InternalMark.transform.position.y);
     }
 }

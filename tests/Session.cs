@@ -56,6 +56,15 @@ public class Session
             Run("type " + text);
     }
 
+    /// <summary>
+    /// A click on an empty spot: after a click in a window the editor takes the next press as
+    /// leaving the window, and a click outside the fields drops the keyboard focus.
+    /// </summary>
+    public void Away()
+    {
+        Run("click 300 100");
+    }
+
     public void Drop(string type, float x, float y, bool shift = false)
     {
         Vector2 from = scene.PaletteButton(type), to = scene.LevelPoint(x, y);

@@ -13,7 +13,8 @@ public partial class LevelEditorScript : MonoBehaviour
         xmldoc.LoadXml(editorbridge.m_text);
         switch (GUIwindowType)
         {
-            // ObjLightInt is reset to -1 only for window type 0.
+            // ObjLightInt and ObjLightPREVInt are reset to -1 only for window type 0: no light is
+            // selected, and OnGUI does not reselect one at index -1.
             case 0:
                 {
                     xmlnode = xmldoc.SelectNodes("//Obj[@name=" + XPathLiteral(GUIwindowName) + "]");
@@ -21,6 +22,7 @@ public partial class LevelEditorScript : MonoBehaviour
                     // with no match leaves the list empty and this throws.
                     xmlnode[0].ParentNode.RemoveChild(xmlnode[0]);
                     ObjLightInt = -1;
+                    ObjLightPREVInt = -1;
                     break;
                 }
 
