@@ -98,12 +98,13 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E8_UndoGoesOneStepBack()
+    public void E8_UndoGoesOneStepBackAndKeepsOnlyOne()
     {
         Session s = new Session();
         s.Drop("Bird", 1, 1);
         string one = s.xml;
         s.Drop("Rock", 3, 1);
+        s.Click("Undo");
         s.Click("Undo");
         Assert.Equal(one, s.xml);
         Assert.DoesNotContain(Host.sceneObjects, o => o.name == "Objects/Rock1");
@@ -147,15 +148,16 @@ public class EditorJobs
         s.Click("Remove");
         Assert.DoesNotContain("Light2", s.xml);
         Assert.Contains("Light1", s.xml);
+        Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception"));
     }
 
     [Fact]
     public void E11_DraggingAPaletteButtonAddsAnObject()
     {
         Session s = new Session();
-        s.Drop("Bird", 1.23f, -2.04f);
+        s.Drop("Bird", -4.72f, -2.04f);
         s.Drop("Bird", 3, 3);
-        Assert.Contains("<Obj name=\"Bird1\" type=\"Bird\" x=\"1.2\" y=\"-2\" />", s.xml);
+        Assert.Contains("<Obj name=\"Bird1\" type=\"Bird\" x=\"-4.7\" y=\"-2\" />", s.xml);
         Assert.Contains("<Obj name=\"Bird2\" type=\"Bird\" x=\"3\" y=\"3\" />", s.xml);
         Assert.Equal("Bird2", s.editor.GUIwindowName);
         Assert.Equal(new Vector3(3, 3, 0), s.Position("Bird2"));

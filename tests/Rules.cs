@@ -72,18 +72,6 @@ public class Rules
     }
 
     [Fact]
-    public void UndoKeepsOneStep()
-    {
-        Session s = new Session();
-        s.Drop("Bird", 1, 1);
-        string one = s.xml;
-        s.Drop("Rock", 3, 1);
-        s.Click("Undo");
-        s.Click("Undo");
-        Assert.Equal(one, s.xml);
-    }
-
-    [Fact]
     public void DropOutsideTheLevelAddsNothing()
     {
         Session s = new Session();
