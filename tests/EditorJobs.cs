@@ -245,8 +245,11 @@ public class EditorJobs
         s.Click("Add Tween");
         Assert.Contains("<Checkpoint x=\"2.5\" y=\"0.5\" />", s.xml);
         s.Field("vel,start,delay", "0.75");
+        Rect cp = Host.drawn.First(d => d.kind == "Toggle" && d.text == "").rect;
+        s.Run("click " + (cp.x + 5) + " " + (cp.y + 5));
         s.Click("Apply");
         Assert.Contains("<Tween vel=\"0.75\" start=\"0\" delay=\"0\">", s.xml);
+        Assert.Contains("<Checkpoint x=\"1.5\" y=\"0\" cp=\"1\" />", s.xml);
         s.Away();
         s.Drag(2.5f, 0.5f, 2.5f, 3);
         Assert.Contains("<Checkpoint x=\"2.5\" y=\"3\" />", s.xml);

@@ -119,7 +119,7 @@ public class CLevelScreen : CGameScreen
 
     public override void buttonMouseDown(GameObject button)
     {
-        if (button == m_hintButton && m_playing && m_tutorialLevel)
+        if (button == m_hintButton && m_playing)
             showHint();
     }
 
