@@ -193,7 +193,7 @@ namespace UnityEngine
                 if (!b.destroyed)
                     Call(b, "OnGUI");
             }
-            if (e.type == EventType.MouseUp || Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0))
                 GUIUtility.hotControl = 0;
 
             foreach (Object o in dead.ToArray())

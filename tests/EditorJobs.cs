@@ -251,9 +251,9 @@ public class EditorJobs
         Assert.Contains("<Tween vel=\"0.75\" start=\"0\" delay=\"0\">", s.xml);
         Assert.Contains("<Checkpoint x=\"1.5\" y=\"0\" cp=\"1\" />", s.xml);
         s.Away();
-        s.Drag(2.5f, 0.5f, 2.5f, 3);
-        Assert.Contains("<Checkpoint x=\"2.5\" y=\"3\" />", s.xml);
-        Assert.Equal(3, s.editor.TweenPREFABS[1].transform.position.y);
+        s.Drag(2.5f, 0.5f, 2.5f, 4.7f);
+        Assert.Contains("<Checkpoint x=\"2.5\" y=\"4.7\" />", s.xml);
+        Assert.Equal(4.7f, s.editor.TweenPREFABS[1].transform.position.y);
         s.Click("Del Tween");
         s.Click("Del Tween");
         Assert.DoesNotContain("Tween", s.xml);
@@ -328,12 +328,12 @@ public class EditorJobs
         s.Click("Add Last");
         s.Click("Del First");
         s.Away();
-        s.Drag(1, 0, 2, 2);
+        s.Drag(1, 0, -4.7f, 2);
         Assert.Contains("popup=\"1\" arrow=\"0\" key=\"jump\">", s.xml);
-        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"2\" y=\"2\" />\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
+        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"-4.7\" y=\"2\" />\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
         s.Click("Add First");
         s.Click("Del Last");
-        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t\t<Checkpoint x=\"2\" y=\"2\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
+        Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"0\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-4.7\" y=\"2\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
 
         s.Click("Play");
         s.Drag(-2, 0, 0, 0);
