@@ -452,11 +452,6 @@ namespace UnityEngine
     /// </summary>
     public static class Resources
     {
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static Object Load(string path, Type type)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
