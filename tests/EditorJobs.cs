@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -88,9 +87,7 @@ public class EditorJobs
         Session s = new Session();
         s.Click("Load Scene");
         Assert.Equal("HideUnityEmbed", Host.pageCalls.Last().Key);
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, "<Level><Obj name=\"R\" type=\"Rock\" x=\"1\" y=\"1\"><Obj type=\"Rock\" x=\"1\"/></Obj></Level>");
-        s.Run("load " + file);
+        s.Load("<Level><Obj name=\"R\" type=\"Rock\" x=\"1\" y=\"1\"><Obj type=\"Rock\" x=\"1\"/></Obj></Level>");
         Assert.Contains("name=\"Rock1\"", s.xml);
         Assert.Equal(new Vector3(2, 1, 0), s.Position("Rock1"));
         Assert.True(s.editor.GUIdarklevel);
@@ -222,9 +219,7 @@ public class EditorJobs
     public void E15_DuplicateCopiesTheObjectWithItsChildren()
     {
         Session s = new Session();
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, "<Level><Obj name=\"Bird1\" type=\"Bird\"/><Obj name=\"Rock1\" type=\"Rock\" x=\"2\" y=\"1\"><Obj name=\"Cutter1\" type=\"InternalCutter\" x=\"1\"/></Obj></Level>");
-        s.Run("load " + file);
+        s.Load("<Level><Obj name=\"Bird1\" type=\"Bird\"/><Obj name=\"Rock1\" type=\"Rock\" x=\"2\" y=\"1\"><Obj name=\"Cutter1\" type=\"InternalCutter\" x=\"1\"/></Obj></Level>");
         s.ClickLevel(2, 1);
         s.Click("Duplicate");
         Assert.Contains("<Obj name=\"Rock2\" type=\"Rock\" x=\"2\" y=\"1\">\n\t\t<Obj name=\"InternalCutter1\" type=\"InternalCutter\" x=\"1\" />", s.xml.Replace("\r", ""));

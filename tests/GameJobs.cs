@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,9 +10,7 @@ public class GameJobs
     public static Session Playing()
     {
         Session s = new Session();
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, TutorialLevel);
-        s.Run("load " + file);
+        s.Load(TutorialLevel);
         s.Click("Play");
         return s;
     }

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,9 +8,7 @@ public class Rules
     static Session Loaded(string level)
     {
         Session s = new Session();
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, level);
-        s.Run("load " + file);
+        s.Load(level);
         return s;
     }
 

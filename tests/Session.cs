@@ -29,6 +29,14 @@ public class Session
             scene.Run(line, output);
     }
 
+    /// <summary>The page sends this level, as the example's load command does.</summary>
+    public void Load(string level)
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, level);
+        Run("load " + file);
+    }
+
     /// <summary>The control drawn with this text, the last one when several are (windows draw last).</summary>
     public Host.Drawn Control(string text, int index = -1)
     {
