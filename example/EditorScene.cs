@@ -123,9 +123,9 @@ public class EditorScene
         return new Vector2(p.x, Screen.height - p.y);
     }
 
-    void Frame(ICollection<KeyCode> held, char typed = '\0')
+    void Frame(ICollection<KeyCode> held, char typed = '\0', float wheel = 0)
     {
-        Host.Frame(m_mouse, held, typed);
+        Host.Frame(m_mouse, held, typed, wheel);
     }
 
     void Frames(float seconds, ICollection<KeyCode> held)
@@ -179,6 +179,10 @@ public class EditorScene
             case "hold":
                 Frames(Number(words[2]), shift.Append(Key(words[1])).ToList());
                 Frame(new KeyCode[0]);
+                break;
+            case "scroll":
+                m_mouse = new Vector2(Number(words[1]), Number(words[2]));
+                Frame(new KeyCode[0], '\0', Number(words[3]));
                 break;
             case "type":
                 foreach (char c in line.Trim().Substring(4).TrimStart())

@@ -141,11 +141,11 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: the keys and buttons in held are down during it (pressed when they were
-        /// up the frame before), the pointer is at mousePixels (origin top left), and typed is a
-        /// character typed in it. Start, Update, LateUpdate, then OnGUI with the frame's event,
-        /// then the frame's Destroy calls take effect.
+        /// up the frame before), the pointer is at mousePixels (origin top left), typed is a
+        /// character typed in it and wheel the mouse wheel's lines (positive down). Start, Update,
+        /// LateUpdate, then OnGUI with the frame's event, then the frame's Destroy calls take effect.
         /// </summary>
-        public static void Frame(Vector2 mousePixels, ICollection<KeyCode> held, char typed = '\0')
+        public static void Frame(Vector2 mousePixels, ICollection<KeyCode> held, char typed = '\0', float wheel = 0)
         {
             Time.deltaTime = frameTime;
             Time.time += frameTime;
@@ -163,6 +163,11 @@ namespace UnityEngine
                 e.type = EventType.MouseUp;
             else if (Input.GetMouseButton(0) && moved)
                 e.type = EventType.MouseDrag;
+            else if (wheel != 0)
+            {
+                e.type = EventType.ScrollWheel;
+                e.wheel = wheel;
+            }
             else if (pressed != KeyCode.None || typed != '\0')
             {
                 e.type = EventType.KeyDown;

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum EventType
     {
-        MouseDown, MouseUp, MouseDrag, KeyDown, Repaint, Used
+        MouseDown, MouseUp, MouseDrag, KeyDown, ScrollWheel, Repaint, Used
     }
 
     public sealed class Event
@@ -19,16 +19,12 @@ namespace UnityEngine
         public char character;
         /// <summary>The pointer in screen pixels, origin top left.</summary>
         internal Vector2 screenMouse;
-
-        /// <summary>In the coordinates of the window or scroll view being drawn.</summary>
-        public Vector2 mousePosition
-        {
-            get { return screenMouse - GUI.offset; }
-        }
+        /// <summary>Mouse wheel lines of a ScrollWheel event, positive down.</summary>
+        internal float wheel;
 
         internal bool isMouse
         {
-            get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag; }
+            get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag || type == EventType.ScrollWheel; }
         }
 
         public void Use()
@@ -45,11 +41,9 @@ namespace UnityEngine
 
     public sealed class GUIStyle
     {
-        public string name;
-
         public static implicit operator GUIStyle(string name)
         {
-            return new GUIStyle { name = name };
+            return new GUIStyle();
         }
     }
 
@@ -60,10 +54,13 @@ namespace UnityEngine
         public static bool changed;
 
         /// <summary>Screen position of the current drawing origin.</summary>
-        internal static Vector2 offset;
+        static Vector2 offset;
         /// <summary>The screen area that events reach and drawing shows: windows and views clip it.</summary>
         static Rect clip;
         static int lastId;
+        /// <summary>The window being drawn; the window that DragWindow holds, by which control, and where the pointer was.</summary>
+        static int windowId, dragWindow, dragControl;
+        static Vector2 dragFrom, windowMove;
         static readonly Stack<KeyValuePair<Vector2, Rect>> saved = new Stack<KeyValuePair<Vector2, Rect>>();
 
         internal static void BeginPass()
@@ -219,30 +216,59 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs the window's function at once, in the window's coordinates. Mouse events outside
-        /// the window do not reach it.
+        /// Runs the window's function at once, in the window's coordinates, and returns its rect,
+        /// moved by DragWindow. Mouse events outside the window do not reach it, unless it is
+        /// being dragged.
         /// </summary>
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
             Rect sr = Record("Window", text, clientRect);
             Event e = Event.current;
-            bool outside = e.isMouse && !Over(sr);
-            if (outside)
+            bool dragged = GUIUtility.hotControl != 0 && GUIUtility.hotControl == dragControl && dragWindow == id;
+            if (e.isMouse && !Over(sr) && !dragged)
                 Event.current = new Event { type = EventType.Repaint, screenMouse = e.screenMouse };
             Push(sr, new Vector2(sr.x, sr.y));
+            windowId = id;
+            windowMove = Vector2.zero;
             func(id);
             Pop();
             Event.current = e;
-            return clientRect;
+            return new Rect(clientRect.x + windowMove.x, clientRect.y + windowMove.y, clientRect.width, clientRect.height);
         }
 
+        /// <summary>
+        /// Called last in a window function: a press in the window that no control used holds the
+        /// window, and the drag that follows moves it.
+        /// </summary>
         public static void DragWindow()
         {
+            int id = ++lastId;
+            Event e = Event.current;
+            if (e.type == EventType.MouseDown && clip.Contains(e.screenMouse))
+            {
+                GUIUtility.hotControl = dragControl = id;
+                dragWindow = windowId;
+                dragFrom = e.screenMouse;
+                e.Use();
+            }
+            else if (e.type == EventType.MouseDrag && GUIUtility.hotControl == id)
+            {
+                windowMove = e.screenMouse - dragFrom;
+                dragFrom = e.screenMouse;
+                e.Use();
+            }
         }
 
+        /// <summary>A mouse wheel over the view scrolls it 20 pixels a line, within the content.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
         {
             Rect sr = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
+            Event e = Event.current;
+            if (e.type == EventType.ScrollWheel && Over(sr))
+            {
+                scrollPosition.y = Mathf.Clamp(scrollPosition.y + e.wheel * 20, 0, System.Math.Max(viewRect.height - position.height, 0));
+                e.Use();
+            }
             Push(sr, new Vector2(sr.x - scrollPosition.x, sr.y - scrollPosition.y));
             return scrollPosition;
         }

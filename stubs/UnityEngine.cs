@@ -217,7 +217,6 @@ namespace UnityEngine
         public override string name
         {
             get { return gameObject.name; }
-            set { gameObject.name = value; }
         }
 
         public Collider collider
@@ -363,7 +362,7 @@ namespace UnityEngine
         public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
             float distance = Distance(ray);
-            hit = new RaycastHit { collider = this, distance = distance, point = ray.origin + ray.direction * distance };
+            hit = new RaycastHit { collider = this, distance = distance };
             return distance >= 0 && distance <= maxDistance;
         }
     }

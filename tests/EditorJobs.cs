@@ -26,6 +26,8 @@ public class EditorJobs
         s.Click("Apply", 0);
         Assert.Contains("<Obj type=\"Bird\" x=\"1\" y=\"2\" name=\"BirdDark1\" />", s.xml);
         Assert.Equal(new Vector3(1, 2, 0), s.Position("BirdDark1"));
+        s.Run("drag 200 30 -900 130");
+        Assert.Equal(new Rect(-250, 120, 500, 500), s.editor.XMLwindowRect);
     }
 
     [Fact]
@@ -283,9 +285,11 @@ public class EditorJobs
         s.Click("knot");
         Assert.Contains("action=\"knot\" knotdist=\"0\"", s.xml);
         s.Click("Scenery");
-        s.Click("OpeningTheme");
+        Rect music = s.Control("OpeningTheme").rect;
+        s.Run("scroll " + music.x + " " + music.y + " 4");
+        s.Click("SmoothTheme");
         s.Click("CaveAmbiance");
-        Assert.Contains("music=\"OpeningTheme\" ambiance=\"CaveAmbiance\"", s.xml);
+        Assert.Contains("music=\"SmoothTheme\" ambiance=\"CaveAmbiance\"", s.xml);
     }
 
     [Fact]
