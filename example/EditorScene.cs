@@ -71,7 +71,7 @@ public class EditorScene
         editor.SceneryGROUPS = new[] { Group("Backgrounds1", 1, "Forest", "Cave", "DarkCave") };
         editor.SceneryGROUPS[0].transform.Find("DarkCave").GetComponent<EditorButton>().usefull_num = 1;
         editor.ObjGroupsGroups = editor.Items1GROUPS.Concat(editor.InternalsGROUPS).Concat(editor.SceneryGROUPS).ToArray();
-        editor.ObjGroupsNames = new[] { "Basics", "Scenery", "Specials", "Lights" };
+        editor.ObjGroupsNames = new[] { "Basics", "Internals", "Scenery", "Lights" };
 
         // The first frame runs Start.
         scene.Frame(new KeyCode[0]);

@@ -117,11 +117,11 @@ public class EditorJobs
     {
         Session s = new Session();
         LevelEditorScript e = s.editor;
-        s.Click("Specials");
-        Assert.Equal(-0.32f, e.SceneryGROUPS[0].transform.position.y);
+        s.Click("Internals");
+        Assert.Equal(-0.32f, e.InternalsGROUPS[0].transform.position.y);
         Assert.Equal(-10.32f, e.Items1GROUPS[0].transform.position.y);
         s.Click("Scenery");
-        Assert.Equal(-0.32f, e.InternalsGROUPS[0].transform.position.y);
+        Assert.Equal(-0.32f, e.SceneryGROUPS[0].transform.position.y);
         Assert.Equal(18, e.GUIwindowType);
         s.Click("Basics");
         s.Click("Next");
@@ -306,7 +306,6 @@ public class EditorJobs
         Assert.Contains("<Region left=\"-5\" top=\"0\" bottom=\"0\" />", s.xml);
         Assert.Contains("xscale=\"2\"", s.xml);
         Assert.Contains("type=\"BirdDark\"", s.xml);
-        s.Click("Specials");
         s.Away();
         Vector2 p = s.scene.PaletteButton("Forest");
         s.Run("click " + p.x + " " + p.y);

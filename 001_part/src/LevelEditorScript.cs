@@ -368,9 +368,7 @@ public partial class LevelEditorScript : MonoBehaviour {
 						SelectObjectWindow(ObjLightNames[ObjLightInt]);
 					}
 				}
-			} else if(ObjGroupsNames[ObjGroupsInt] == "Scenery" && is_adding_internal == 0) {
-				// Add Internal switches to this tab to show the internals palette; only a tab
-				// picked by hand opens the level settings, which would end the add mode.
+			} else if(ObjGroupsNames[ObjGroupsInt] == "Scenery") {
 				SelectSceneryWindow(string.Empty);
 			}
 			
