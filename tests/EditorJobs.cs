@@ -20,7 +20,8 @@ public class EditorJobs
         Session s = new Session();
         s.Click("Show XML");
         s.Run("click 200 300");
-        for (int i = s.xml.IndexOf("</Level>"); i < s.xml.Length; )
+        int tail = s.xml.Length - s.xml.IndexOf("</Level>");
+        for (int i = 0; i < tail; i++)
             s.Run("key Backspace");
         s.Run("type <Obj type=\"BirdDark\" x=\"1\" y=\"2\"/></Level>");
         s.Click("Apply", 0);
@@ -35,6 +36,9 @@ public class EditorJobs
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
+        s.Field("X", "1");
+        s.Click("Apply", 0);
+        Assert.Equal(1, s.Position("Rock1").x);
         s.Click("Play");
         s.Field("X", "2");
         s.Away();
@@ -58,7 +62,7 @@ public class EditorJobs
         s.Click("Stop");
         Assert.True(s.scene.bridge.m_staticDecode);
         s.Run("key P shift");
-        Assert.Equal("Stop", s.Control("Stop").text);
+        Assert.False(s.scene.bridge.m_staticDecode);
     }
 
     [Fact]
@@ -76,11 +80,12 @@ public class EditorJobs
     public void E6_SaveSceneSendsTheLevelOnOneLine()
     {
         Session s = new Session();
+        s.Click("Show XML");
+        s.Run("click 200 300", "type <!--\r\n-->");
         s.Click("Save Scene");
         var call = Host.pageCalls.Last();
         Assert.Equal("SaveLevel", call.Key);
-        Assert.Equal(s.xml.Replace("\r", "").Replace("\n", "\\n"), call.Value[0]);
-        Assert.DoesNotContain("\n", (string)call.Value[0]);
+        Assert.Equal("<Level>\\n\t<Scene xscale=\"0\" music=\"\" ambiance=\"\" />\\n\t<Region left=\"0\" right=\"0\" top=\"0\" bottom=\"0\" />\\n\t<Bonus ropehigh=\"25\" ropelow=\"20\" />\\n</Level>\\n<!--\\n-->", call.Value[0]);
     }
 
     [Fact]
@@ -117,16 +122,18 @@ public class EditorJobs
     {
         Session s = new Session();
         LevelEditorScript e = s.editor;
+        s.Click("Next");
+        Assert.Equal(-0.32f, e.Items1GROUPS[1].transform.position.y);
+        Assert.Equal(-10.32f, e.Items1GROUPS[0].transform.position.y);
         s.Click("Internals");
         Assert.Equal(-0.32f, e.InternalsGROUPS[0].transform.position.y);
-        Assert.Equal(-10.32f, e.Items1GROUPS[0].transform.position.y);
+        Assert.Equal(-10.32f, e.Items1GROUPS[1].transform.position.y);
         s.Click("Scenery");
         Assert.Equal(-0.32f, e.SceneryGROUPS[0].transform.position.y);
         Assert.Equal(18, e.GUIwindowType);
         s.Click("Basics");
+        Assert.Equal(-0.32f, e.Items1GROUPS[0].transform.position.y);
         s.Click("Next");
-        Assert.Equal(-0.32f, e.Items1GROUPS[1].transform.position.y);
-        Assert.Equal(-10.32f, e.Items1GROUPS[0].transform.position.y);
         s.Click("Next");
         Assert.Equal(-0.32f, e.Items1GROUPS[0].transform.position.y);
     }
@@ -147,7 +154,6 @@ public class EditorJobs
         s.Click("Remove");
         Assert.DoesNotContain("Light2", s.xml);
         Assert.Contains("Light1", s.xml);
-        Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception"));
     }
 
     [Fact]
@@ -160,6 +166,8 @@ public class EditorJobs
         Assert.Contains("<Obj name=\"Bird2\" type=\"Bird\" x=\"3\" y=\"3\" />", s.xml);
         Assert.Equal("Bird2", s.editor.GUIwindowName);
         Assert.Equal(new Vector3(3, 3, 0), s.Position("Bird2"));
+        s.Drop("Bird", 1.75f, -1.75f, true);
+        Assert.Contains("<Obj name=\"Bird3\" type=\"Bird\" x=\"1.75\" y=\"-1.75\" />", s.xml);
     }
 
     [Fact]
@@ -197,7 +205,7 @@ public class EditorJobs
         s.Field("Type", "Pulley");
         s.Run("key Return");
         Assert.Equal(2, s.editor.GUIwindowType);
-        Assert.Equal("PulleyNoCollider", s.Control("PulleyNoCollider").text);
+        Assert.Equal("off", s.Control("PulleyNoCollider").value);
         Assert.Contains("name=\"Big1\" type=\"Pulley\"", s.xml);
     }
 
@@ -226,6 +234,10 @@ public class EditorJobs
         s.Click("Duplicate");
         Assert.Contains("<Obj name=\"Rock2\" type=\"Rock\" x=\"2\" y=\"1\">\n\t\t<Obj name=\"InternalCutter1\" type=\"InternalCutter\" x=\"1\" />", s.xml.Replace("\r", ""));
         Assert.Equal(new Vector3(3, 1, 0), s.Position("InternalCutter1"));
+        s.Field("X", "2");
+        s.Click("Basics");
+        s.Run("key D shift");
+        Assert.DoesNotContain("Rock3", s.xml);
         s.Away();
         s.ClickLevel(2, 1);
         s.Run("key D shift");
@@ -311,6 +323,10 @@ public class EditorJobs
         s.Run("click " + p.x + " " + p.y);
         Assert.Contains("bg=\"Forest\"", s.xml);
         Assert.Contains("type=\"Bird\"", s.xml);
+        p = s.scene.PaletteButton("DarkCave");
+        s.Run("click " + p.x + " " + p.y);
+        Assert.Contains("bg=\"DarkCave\"", s.xml);
+        Assert.Contains("type=\"BirdDark\"", s.xml);
     }
 
     [Fact]
@@ -340,6 +356,8 @@ public class EditorJobs
         s.Click("Scenery");
         s.Click("Import Hint");
         Assert.Contains("<Path>\n\t\t\t<Checkpoint x=\"-2\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-1.4\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-0.8\" y=\"0\" />\n\t\t\t<Checkpoint x=\"-0.2\" y=\"0\" />\n\t\t</Path>", s.xml.Replace("\r", ""));
+        s.Click("Hint");
+        Assert.Equal(32, s.editor.GUIwindowType);
         Assert.Single(s.xml.Split("type=\"Hint\"").Skip(1));
     }
 
@@ -357,8 +375,20 @@ public class EditorJobs
         Vector3 pointer = s.scene.paletteCamera.WorldToScreenPoint(s.editor.InternalMark.transform.position);
         Assert.Equal(300, pointer.x, 2);
         Assert.Equal(Screen.height - 100, pointer.y, 2);
+        System.Action hidden = () =>
+        {
+            Assert.Equal(-100, s.editor.EditorMark.transform.position.y);
+            Assert.Equal(-100, s.editor.InternalMark.transform.position.y);
+        };
         s.Click("Play");
-        Assert.Equal(-100, s.editor.EditorMark.transform.position.y);
-        Assert.Equal(-100, s.editor.InternalMark.transform.position.y);
+        hidden();
+        s.Click("Stop");
+        s.Click("Lights");
+        s.Click("Add Light");
+        hidden();
+        s.Click("Scenery");
+        hidden();
+        s.Click("New Scene");
+        hidden();
     }
 }

@@ -23,11 +23,16 @@ public class GameJobs
     [Fact]
     public void G1_AreaButtonClicksAndShowsTheHint()
     {
-        Session s = Playing();
+        Session s = new Session();
+        s.Load(TutorialLevel);
         s.Run("click 40 40");
         Assert.StartsWith("CLICK volume 0.3", Host.sounds.Last());
+        Assert.Empty(Arrows());
+        s.Click("Play");
+        s.Run("click 40 40");
         Assert.True(CGameState.g.m_hintShown);
         Assert.Equal(2, Arrows().Length);
+        Assert.Equal(string.Empty, s.scene.screen.printPath());
     }
 
     [Fact]

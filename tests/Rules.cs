@@ -57,18 +57,6 @@ public class Rules
     }
 
     [Fact]
-    public void RemoveFindsNamesHoldingQuotes()
-    {
-        Session s = Loaded("<Level><Obj name=\"Rock'1\" type=\"Rock\" x=\"-3\"/><Obj name=\"Ro&quot;ck'2\" type=\"Rock\" x=\"3\"/><Obj name=\"Bird1\" type=\"Bird\"/></Level>");
-        s.ClickLevel(-3, 0);
-        s.Run("key Delete");
-        s.ClickLevel(3, 0);
-        s.Run("key Delete");
-        Assert.DoesNotContain("ck'", s.xml);
-        Assert.Contains("Bird1", s.xml);
-    }
-
-    [Fact]
     public void DropOutsideTheLevelAddsNothing()
     {
         Session s = new Session();

@@ -23,10 +23,19 @@ public class Session
         get { return scene.bridge.m_text; }
     }
 
+    /// <summary>A test that expects a script error during its actions sets this.</summary>
+    public bool errorExpected;
+
+    /// <summary>Runs the lines; a script error logged during one fails the test, unless it is expected.</summary>
     public void Run(params string[] lines)
     {
         foreach (string line in lines)
+        {
+            int logged = Host.log.Count;
             scene.Run(line, output);
+            string error = Host.log.Skip(logged).FirstOrDefault(l => l.StartsWith("Exception: "));
+            Assert.True(error == null || errorExpected, line + ": " + error);
+        }
     }
 
     /// <summary>The page sends this level, as the example's load command does.</summary>
