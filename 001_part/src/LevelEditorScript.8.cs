@@ -80,9 +80,10 @@ public partial class LevelEditorScript : MonoBehaviour
 			{
 				n_node = XmlDoc.SelectSingleNode("//Obj[@name='" + GUIwindowParentNameNew + "']");
 			}
-			// An object cannot be its own parent. If the target parent is not found, the panel
-			// falls back to the previous parent so the field and the XML stay the same.
-			if((n_node  !=  null)  &&  (GUIwindowName  !=  GUIwindowParentNameNew))
+			// An object cannot be its own parent, nor the child of one of its own children. If the
+			// target parent is not found, the panel falls back to the previous parent so the field
+			// and the XML stay the same.
+			if((n_node  !=  null)  &&  (GUIwindowName  !=  GUIwindowParentNameNew)  &&  (n_node.SelectSingleNode("ancestor::Obj[@name='" + GUIwindowName + "']")  ==  null))
 			{
 				// AppendChild on a node already in the document moves it, taking its children and
 				// its Path or Tween along with it.
@@ -1118,10 +1119,9 @@ public partial class LevelEditorScript : MonoBehaviour
 		}
 	}
 	SaveXMLDocString(XmlDoc);
-	// This test is true for every type, since no value equals both 0 and 18. The scene object is
-	// looked up whatever the type, and the move is simply skipped if no object named
-	// "Objects/<name>" exists.
-	if((GUIwindowType  !=  0) || (GUIwindowType  !=  18) || (GUIwindowType  !=  32))
+	// Lights, the level settings and hints have no position fields, so their scene object is not
+	// moved. For other types the move is skipped if no object named "Objects/<name>" exists.
+	if((GUIwindowType  !=  0) && (GUIwindowType  !=  18) && (GUIwindowType  !=  32))
 	{
 		LevelDragObject = GameObject.Find("Objects/" + GUIwindowName);
 		if(LevelDragObject)
