@@ -8,11 +8,11 @@ public virtual void SaveXMLDocString(XmlDocument doc) {
 
 
 	XmlNodeList objectPath = doc.SelectNodes("//Obj");  // New flattened structure queryroot
-	int i_t = 0;
-	foreach(object o_t in objectPath) {
-		i_t +=1; 
+	int objCount = 0;
+	foreach(object objNode in objectPath) {
+		objCount +=1; 
 	}
-	totalobjects = i_t;
+	totalobjects = objCount;
 	int currobj = totalobjects;
 	// Iterate through XML database and generate unique ids for name/state
 		objectPath = doc.SelectNodes("//Obj");
@@ -68,11 +68,11 @@ public virtual void SaveXMLDocString(XmlDocument doc) {
 	// Rebuild the light name list after saving, so it includes names just assigned above.
 	XmlNodeList LightNodes = doc.SelectNodes("//Obj[@type='Light']");
 
-	UnityScript.Lang.Array temp=new UnityScript.Lang.Array();	// Temp Array of Children Names for Light Switch Lists
+	UnityScript.Lang.Array lightNames=new UnityScript.Lang.Array();	// Temp Array of Children Names for Light Switch Lists
 	foreach(object node in LightNodes) {
-		temp.Push((node as XmlElement).GetAttribute("name"));
+		lightNames.Push((node as XmlElement).GetAttribute("name"));
 	}			
-	ObjLightNames = (string[])(temp.ToBuiltin(typeof(string)));	// return array	
+	ObjLightNames = (string[])(lightNames.ToBuiltin(typeof(string)));	// return array	
 
 
 	is_adding_internal = 0;

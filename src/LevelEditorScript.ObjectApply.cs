@@ -877,8 +877,8 @@ public partial class LevelEditorScript : MonoBehaviour
 				if(UnityScript.Lang.Extensions.get_length(GUIhintX) > 0)
 				{
 					var z = default(float);
-					var temp_path = default(string);
-					var j2 = default(int);
+					var pathXml = default(string);
+					var j = default(int);
 					var obj = default(GameObject);
 					XMLNodeL = XmlDoc.SelectNodes("//Obj[@name='" + GUIwindowName + "']/Path");
 					// Only the first matching Path is removed. If the object somehow has more than
@@ -900,30 +900,30 @@ public partial class LevelEditorScript : MonoBehaviour
 						{
 							z = -1000;
 						}
-						temp_path = "<Path>";
-						j2 = 0;
-						for(;j2 < UnityScript.Lang.Extensions.get_length(GUIhintX);j2++)
+						pathXml = "<Path>";
+						j = 0;
+						for(;j < UnityScript.Lang.Extensions.get_length(GUIhintX);j++)
 						{
 							// Each old marker at the same index is destroyed before a new one is
 							// made. Markers stored at indexes past the new point count are left in
 							// place.
-							UnityEngine.Object.Destroy(HintPREFABS[j2]);
+							UnityEngine.Object.Destroy(HintPREFABS[j]);
 							// Coordinates are put into the markup as raw text. A value containing
 							// a quote or an angle bracket breaks the fragment, and ReadNode then
 							// fails.
-							temp_path = temp_path + "<Checkpoint x=\"" + GUIhintX[j2] + "\" y=\"" + GUIhintY[j2] + "\"/>";
+							pathXml = pathXml + "<Checkpoint x=\"" + GUIhintX[j] + "\" y=\"" + GUIhintY[j] + "\"/>";
 							// parseFloat on text that is not a number gives a marker at a bad
 							// position, while the XML still keeps the raw text.
-							obj = UnityEngine.Object.Instantiate(HintPREFAB,new Vector3(UnityBuiltins.parseFloat(GUIhintX[j2]),UnityBuiltins.parseFloat(GUIhintY[j2]),z),Quaternion.identity) as UnityEngine.GameObject;
+							obj = UnityEngine.Object.Instantiate(HintPREFAB,new Vector3(UnityBuiltins.parseFloat(GUIhintX[j]),UnityBuiltins.parseFloat(GUIhintY[j]),z),Quaternion.identity) as UnityEngine.GameObject;
 							obj.transform.parent = transform;
 							obj.name = "HintPREFAB";
-							(obj.GetComponent("EditorButton") as EditorButton).usefull_num = j2;
-							HintPREFABS[j2] = obj;
+							(obj.GetComponent("EditorButton") as EditorButton).usefull_num = j;
+							HintPREFABS[j] = obj;
 						}
-						temp_path = temp_path + "</Path>";
+						pathXml = pathXml + "</Path>";
 						// The fragment is parsed by XmlDoc itself, so the new node belongs to this
 						// document and can be appended without importing it.
-						var reader = new XmlTextReader(new StringReader(temp_path));
+						var reader = new XmlTextReader(new StringReader(pathXml));
 						reader.MoveToContent();
 						var newnode = XmlDoc.ReadNode(reader);
 						(hintelem as XmlElement).AppendChild(newnode);
@@ -1059,9 +1059,9 @@ public partial class LevelEditorScript : MonoBehaviour
 		if(UnityScript.Lang.Extensions.get_length(GUItweenX) > 0)
 		{
 			var z = default(float);
-			var temp_path2 = default(string);
-			var j3 = default(int);
-			var obj2 = default(GameObject);
+			var tweenXml = default(string);
+			var j = default(int);
+			var obj = default(GameObject);
 			XMLNodeL = XmlDoc.SelectNodes("//Obj[@name='" + GUIwindowName + "']/Tween");
 			if(XMLNodeL[0] != null)
 			{
@@ -1080,33 +1080,33 @@ public partial class LevelEditorScript : MonoBehaviour
 				}
 				// Tween speed, start and delay go on the Tween element itself. The checkpoints
 				// inside it follow the order of the panel arrays.
-				temp_path2 = "<Tween vel=\"" + GUItweenvel + "\" start=\"" + GUItweenstart + "\" delay=\"" + GUIdelay + "\">";
-				j3 = 0;
-				for(;j3 < UnityScript.Lang.Extensions.get_length(GUItweenX);j3++)
+				tweenXml = "<Tween vel=\"" + GUItweenvel + "\" start=\"" + GUItweenstart + "\" delay=\"" + GUIdelay + "\">";
+				j = 0;
+				for(;j < UnityScript.Lang.Extensions.get_length(GUItweenX);j++)
 				{
-					UnityEngine.Object.Destroy(TweenPREFABS[j3]);
+					UnityEngine.Object.Destroy(TweenPREFABS[j]);
 					// A checkpoint flagged true is written with cp="1" and uses the checkpoint
 					// marker prefab. Unflagged points have no cp attribute.
-					if(GUItweenCP[j3] == everything)
+					if(GUItweenCP[j] == everything)
 					{
-						temp_path2 = temp_path2 + "<Checkpoint x=\"" + GUItweenX[j3] + "\" y=\"" + GUItweenY[j3] + "\" cp=\"1\"/>";
-						obj2 = UnityEngine.Object.Instantiate(TweenPREFABCP,new Vector3(UnityBuiltins.parseFloat(GUItweenX[j3]),UnityBuiltins.parseFloat(GUItweenY[j3]),z),Quaternion.identity) as UnityEngine.GameObject;
+						tweenXml = tweenXml + "<Checkpoint x=\"" + GUItweenX[j] + "\" y=\"" + GUItweenY[j] + "\" cp=\"1\"/>";
+						obj = UnityEngine.Object.Instantiate(TweenPREFABCP,new Vector3(UnityBuiltins.parseFloat(GUItweenX[j]),UnityBuiltins.parseFloat(GUItweenY[j]),z),Quaternion.identity) as UnityEngine.GameObject;
 					}
 					else
 					{
-						temp_path2 = temp_path2 + "<Checkpoint x=\"" + GUItweenX[j3] + "\" y=\"" + GUItweenY[j3] + "\"/>";
-						obj2 = UnityEngine.Object.Instantiate(TweenPREFAB,new Vector3(UnityBuiltins.parseFloat(GUItweenX[j3]),UnityBuiltins.parseFloat(GUItweenY[j3]),z),Quaternion.identity) as UnityEngine.GameObject;
+						tweenXml = tweenXml + "<Checkpoint x=\"" + GUItweenX[j] + "\" y=\"" + GUItweenY[j] + "\"/>";
+						obj = UnityEngine.Object.Instantiate(TweenPREFAB,new Vector3(UnityBuiltins.parseFloat(GUItweenX[j]),UnityBuiltins.parseFloat(GUItweenY[j]),z),Quaternion.identity) as UnityEngine.GameObject;
 					}
-					obj2.transform.parent = transform;
-					obj2.name = "TweenPREFAB";
-					(obj2.GetComponent("EditorButton") as EditorButton).usefull_num = j3;
-					TweenPREFABS[j3] = obj2;
+					obj.transform.parent = transform;
+					obj.name = "TweenPREFAB";
+					(obj.GetComponent("EditorButton") as EditorButton).usefull_num = j;
+					TweenPREFABS[j] = obj;
 				}
-				temp_path2 = temp_path2 + "</Tween>";
-				var reader2 = new XmlTextReader(new StringReader(temp_path2));
-				reader2.MoveToContent();
-				var newnode2 = XmlDoc.ReadNode(reader2);
-				(xmlelem as XmlElement).AppendChild(newnode2);
+				tweenXml = tweenXml + "</Tween>";
+				var reader = new XmlTextReader(new StringReader(tweenXml));
+				reader.MoveToContent();
+				var newnode = XmlDoc.ReadNode(reader);
+				(xmlelem as XmlElement).AppendChild(newnode);
 			}
 		}
 		else
@@ -1141,16 +1141,16 @@ public partial class LevelEditorScript : MonoBehaviour
 			if(GUIposX != string.Empty)
 			{
 				var x_np = UnityBuiltins.parseFloat(GUIposX);
-				var temp_var = LevelDragObject.transform.localPosition;
-				temp_var.x = x_np;
-				LevelDragObject.transform.localPosition = temp_var;
+				var localPos = LevelDragObject.transform.localPosition;
+				localPos.x = x_np;
+				LevelDragObject.transform.localPosition = localPos;
 			}
 			if(GUIposY != string.Empty)
 			{
 				var y_np = UnityBuiltins.parseFloat(GUIposY);
-				var temp_var2 = LevelDragObject.transform.localPosition;
-				temp_var2.y = y_np;
-				LevelDragObject.transform.localPosition = temp_var2;
+				var localPos = LevelDragObject.transform.localPosition;
+				localPos.y = y_np;
+				LevelDragObject.transform.localPosition = localPos;
 			}
 			// World coordinates are read again after the move, because with a parent they differ
 			// from the local x and y entered in the panel.

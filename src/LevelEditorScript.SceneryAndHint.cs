@@ -104,15 +104,15 @@ public partial class LevelEditorScript : MonoBehaviour
     public virtual void SelectGUIwindowType(string TheObjectsTypeName)
     {
         GUIwindowType = 9999;
-        int num = 0;
-        while (num < Extensions.get_length(ObjTypeNames))
+        int typeIndex = 0;
+        while (typeIndex < Extensions.get_length(ObjTypeNames))
         {
             // There is no break, so if a name appears twice the later index is used.
-            if (ObjTypeNames[num] == TheObjectsTypeName)
+            if (ObjTypeNames[typeIndex] == TheObjectsTypeName)
             {
-                GUIwindowType = num;
+                GUIwindowType = typeIndex;
             }
-            num++;
+            typeIndex++;
         }
         // Each index listed below has its own panel mapped onto a shared one; an index not listed
         // keeps its own value, and a name not found keeps 9999.
@@ -181,15 +181,15 @@ public partial class LevelEditorScript : MonoBehaviour
         XmlDocument xmlDocument = new XmlDocument();
         xmlDocument.XmlResolver = null;
         xmlDocument.LoadXml(editorbridge.m_text);
-        int num = 0;
+        int hintFound = 0;
         XmlNodeList xmlNodeList = xmlDocument.SelectNodes("//Obj[@name='Hint']");
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(xmlNodeList);
-        // Only whether there is at least one match counts; num becomes 1 on the first hit.
+        // Only whether there is at least one match counts; hintFound becomes 1 on the first hit.
         while (enumerator.MoveNext())
         {
-            num = 1;
+            hintFound = 1;
         }
-        if (num == 0)
+        if (hintFound == 0)
         {
             xmlNodeList = xmlDocument.SelectNodes("//Level");
             IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(xmlNodeList);

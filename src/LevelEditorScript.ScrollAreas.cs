@@ -55,10 +55,10 @@ public partial class LevelEditorScript : MonoBehaviour
             GameObject newOBJ;
             // The marker is spawned at z -1000 unless m_staticDecode is set, in which case it sits
             // at z 0.
-            float newPOS = -1000;
+            float markerZ = -1000;
             if (editorbridge.m_staticDecode)
-                newPOS = 0;
-            newOBJ = Instantiate(TweenPREFAB, new Vector3(UnityBuiltins.parseFloat(TWEENX[TWEENX.length-1] as string), UnityBuiltins.parseFloat(TWEENY[TWEENY.length-1]  as string), newPOS), Quaternion.identity) as GameObject;
+                markerZ = 0;
+            newOBJ = Instantiate(TweenPREFAB, new Vector3(UnityBuiltins.parseFloat(TWEENX[TWEENX.length-1] as string), UnityBuiltins.parseFloat(TWEENY[TWEENY.length-1]  as string), markerZ), Quaternion.identity) as GameObject;
             newOBJ.transform.parent = transform;
             newOBJ.name = "TweenPREFAB";
             (newOBJ.GetComponent("EditorButton") as EditorButton).usefull_num = i;
@@ -123,50 +123,50 @@ public partial class LevelEditorScript : MonoBehaviour
         // usefull_num is raised to i+1 to keep matching its list index.
         if(GUI.Button(new Rect(0, 0, (Screen.width * 0.25f-30)*0.5f, 30), "Add First")) {
             
-            var TWEENX = new Array();
-            var TWEENY = new Array();        
-            var TWEENPREFABS = new Array();
-            TWEENX.Push("0");
-            TWEENY.Push("0");
-            float newPOS = -1000;
+            var HINTX = new Array();
+            var HINTY = new Array();        
+            var HINTPREFABS = new Array();
+            HINTX.Push("0");
+            HINTY.Push("0");
+            float markerZ = -1000;
             if (editorbridge.m_staticDecode)
-                newPOS = 0;
+                markerZ = 0;
             GameObject newOBJ;
-            newOBJ = Instantiate(HintPREFAB, new Vector3(0, 0, newPOS), Quaternion.identity) as GameObject;
+            newOBJ = Instantiate(HintPREFAB, new Vector3(0, 0, markerZ), Quaternion.identity) as GameObject;
             newOBJ.transform.parent = transform;
             newOBJ.name = "HintPREFAB";
             (newOBJ.GetComponent("EditorButton") as EditorButton).usefull_num = 0;
-            TWEENPREFABS.Push(newOBJ);
+            HINTPREFABS.Push(newOBJ);
             for (i = 0; i < GUIhintX.Length; ++i) {
-                TWEENX.Push(GUIhintX[i]);
-                TWEENY.Push(GUIhintY[i]);  
+                HINTX.Push(GUIhintX[i]);
+                HINTY.Push(GUIhintY[i]);  
                 (HintPREFABS[i].GetComponent("EditorButton") as EditorButton).usefull_num = i+1;
-                TWEENPREFABS.Push(HintPREFABS[i]);
+                HINTPREFABS.Push(HintPREFABS[i]);
             }
 
-            GUIhintX = (string[]) TWEENX.ToBuiltin(typeof(string));
-            GUIhintY = (string[]) TWEENY.ToBuiltin(typeof(string));
-            HintPREFABS = (GameObject[]) TWEENPREFABS.ToBuiltin(typeof(GameObject));
+            GUIhintX = (string[]) HINTX.ToBuiltin(typeof(string));
+            GUIhintY = (string[]) HINTY.ToBuiltin(typeof(string));
+            HintPREFABS = (GameObject[]) HINTPREFABS.ToBuiltin(typeof(GameObject));
             OBJECTApply();
 
         }
         if(GUI.Button(new Rect((Screen.width * 0.25f-30)*0.5f, 0, (Screen.width * 0.25f-30)*0.5f, 30), "Del First")) {
-            var TWEENX = new Array();
-            var TWEENY = new Array();        
-            var TWEENPREFABS = new Array();
+            var HINTX = new Array();
+            var HINTY = new Array();        
+            var HINTPREFABS = new Array();
 
             // Dropping the first hint point destroys index 0, and each remaining marker's
             // usefull_num drops by one to match its new index.
             if(GUIhintX.Length > 0) Destroy(HintPREFABS[0]);
             for (i = 1; i < GUIhintX.Length; ++i) {
-                TWEENX.Push(GUIhintX[i]);
-                TWEENY.Push(GUIhintY[i]);  
+                HINTX.Push(GUIhintX[i]);
+                HINTY.Push(GUIhintY[i]);  
                 (HintPREFABS[i].GetComponent("EditorButton") as EditorButton).usefull_num = i-1;
-                TWEENPREFABS.Push(HintPREFABS[i]);
+                HINTPREFABS.Push(HintPREFABS[i]);
             }
-            GUIhintX = (string[]) TWEENX.ToBuiltin(typeof(string));
-            GUIhintY = (string[]) TWEENY.ToBuiltin(typeof(string));
-            HintPREFABS = (GameObject[]) TWEENPREFABS.ToBuiltin(typeof(GameObject));
+            GUIhintX = (string[]) HINTX.ToBuiltin(typeof(string));
+            GUIhintY = (string[]) HINTY.ToBuiltin(typeof(string));
+            HintPREFABS = (GameObject[]) HINTPREFABS.ToBuiltin(typeof(GameObject));
             OBJECTApply();
 
         }
@@ -180,46 +180,46 @@ public partial class LevelEditorScript : MonoBehaviour
         // These buttons sit under the last hint row, so their y follows the current point count.
         if(GUI.Button(new Rect(0, GUIhintX.Length * 25+35, (Screen.width * 0.25f-30)*0.5f, 30), "Add Last")) {
             
-            var TWEENX = new Array();
-            var TWEENY = new Array();        
-            var TWEENPREFABS = new Array();
+            var HINTX = new Array();
+            var HINTY = new Array();        
+            var HINTPREFABS = new Array();
             for (i = 0; i < GUIhintX.Length; ++i) {
-                TWEENX.Push(GUIhintX[i]);
-                TWEENY.Push(GUIhintY[i]);  
-                TWEENPREFABS.Push(HintPREFABS[i]);
+                HINTX.Push(GUIhintX[i]);
+                HINTY.Push(GUIhintY[i]);  
+                HINTPREFABS.Push(HintPREFABS[i]);
             }
-            TWEENX.Push("0");
-            TWEENY.Push("0");
-            float newPOS = -1000;
+            HINTX.Push("0");
+            HINTY.Push("0");
+            float markerZ = -1000;
             if (editorbridge.m_staticDecode)
-                newPOS = 0;
+                markerZ = 0;
             GameObject newOBJ;
-            newOBJ = Instantiate(HintPREFAB, new Vector3(0, 0, newPOS), Quaternion.identity) as GameObject;
+            newOBJ = Instantiate(HintPREFAB, new Vector3(0, 0, markerZ), Quaternion.identity) as GameObject;
             newOBJ.transform.parent = transform;
             newOBJ.name = "HintPREFAB";
             (newOBJ.GetComponent("EditorButton") as EditorButton).usefull_num = i;
-            TWEENPREFABS.Push(newOBJ);
-            GUIhintX = (string[]) TWEENX.ToBuiltin(typeof(string));
-            GUIhintY = (string[]) TWEENY.ToBuiltin(typeof(string));
-            HintPREFABS = (GameObject[]) TWEENPREFABS.ToBuiltin(typeof(GameObject));
+            HINTPREFABS.Push(newOBJ);
+            GUIhintX = (string[]) HINTX.ToBuiltin(typeof(string));
+            GUIhintY = (string[]) HINTY.ToBuiltin(typeof(string));
+            HintPREFABS = (GameObject[]) HINTPREFABS.ToBuiltin(typeof(GameObject));
             OBJECTApply();
 
         }
         if(GUI.Button(new Rect((Screen.width * 0.25f-30)*0.5f, GUIhintX.Length * 25+35, (Screen.width * 0.25f-30)*0.5f, 30), "Del Last")) {
-            var TWEENX = new Array();
-            var TWEENY = new Array();        
-            var TWEENPREFABS = new Array();
+            var HINTX = new Array();
+            var HINTY = new Array();        
+            var HINTPREFABS = new Array();
             for (i = 0; i < GUIhintX.Length - 1; ++i) {
-                TWEENX.Push(GUIhintX[i]);
-                TWEENY.Push(GUIhintY[i]);  
-                TWEENPREFABS.Push(HintPREFABS[i]);
+                HINTX.Push(GUIhintX[i]);
+                HINTY.Push(GUIhintY[i]);  
+                HINTPREFABS.Push(HintPREFABS[i]);
             }
 
             // The last marker is destroyed by the old length; with no points this does nothing.
             if(GUIhintX.Length > 0) Destroy(HintPREFABS[GUIhintX.Length-1]);
-            GUIhintX = (string[]) TWEENX.ToBuiltin(typeof(string));
-            GUIhintY = (string[]) TWEENY.ToBuiltin(typeof(string));
-            HintPREFABS = (GameObject[]) TWEENPREFABS.ToBuiltin(typeof(GameObject));
+            GUIhintX = (string[]) HINTX.ToBuiltin(typeof(string));
+            GUIhintY = (string[]) HINTY.ToBuiltin(typeof(string));
+            HintPREFABS = (GameObject[]) HINTPREFABS.ToBuiltin(typeof(GameObject));
             OBJECTApply();
 
         }
@@ -232,13 +232,13 @@ public partial class LevelEditorScript : MonoBehaviour
         // Internals use their own scroll state and 35-px rows with a 35-px offset for the toggle
         // button.
         scrollViewVector2 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), (Vector2) scrollViewVector2, new Rect(0, 0, Screen.width * 0.25f-30, GUIinternalNames.Length * 35 + 35));
-        var string1 = "Add Internal";
+        var addInternalText = "Add Internal";
         // is_adding_internal acts as a 0/1 flag, and the button label shows the action a click
         // will take.
         if (is_adding_internal == 1){
-            string1 = "Don't Add";
+            addInternalText = "Don't Add";
         }
-        if(GUI.Button(new Rect(0, 0, Screen.width * 0.25f-30, 30), string1)) {
+        if(GUI.Button(new Rect(0, 0, Screen.width * 0.25f-30, 30), addInternalText)) {
             if (is_adding_internal == 1){
                 is_adding_internal = 0;
             }else{

@@ -39,7 +39,7 @@ public partial class LevelEditorScript : MonoBehaviour
         {
             // Set to 1 when the post-nudge timer expires, which forces the release branch below to
             // write the nudged position into the XML as if a drag had ended.
-            int num1 = 0;
+            int keysCommit = 0;
             // Arrow nudging needs an open object window; GUIwindowName then holds the selected
             // object's name.
             if (this.GUIwindowType > 0)
@@ -183,7 +183,7 @@ public partial class LevelEditorScript : MonoBehaviour
             if (this.KeysTimer != 0 && this.KeysTimer < Time.time)
             {
                 this.KeysTimer = 0;
-                num1 = 1;
+                keysCommit = 1;
                 this.is_dragging = 1;
                 this.Can_Move = 1;
             }
@@ -198,52 +198,52 @@ public partial class LevelEditorScript : MonoBehaviour
                 // mouse_distant offsets keep the object from snapping its pivot to the cursor.
                 if (Physics.Raycast(this.mainCamera.ScreenPointToRay(Input.mousePosition), out hitInfo, 100f))
                 {
-                    GameObject gameObject = hitInfo.collider.gameObject;
-                    MonoBehaviour.print(gameObject.name);
+                    GameObject hitObject = hitInfo.collider.gameObject;
+                    MonoBehaviour.print(hitObject.name);
                     // Markers are identified by exact GameObject name. usefull_num on their
                     // EditorButton is the index into TweenPREFABS or HintPREFABS, and it is also
                     // reused for hints.
-                    if (gameObject.name == "TweenPREFAB")
+                    if (hitObject.name == "TweenPREFAB")
                     {
                         this.is_dragging = 3;
                         this.wpoint = this.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
                         this.Min_Move = this.wpoint;
                         this.Can_Move = 0;
-                        this.mouse_distant_x = gameObject.transform.position.x - this.wpoint.x;
-                        this.mouse_distant_y = gameObject.transform.position.y - this.wpoint.y;
-                        this.TweenPREFABSNUM = (gameObject.GetComponent("EditorButton") as EditorButton).usefull_num;
+                        this.mouse_distant_x = hitObject.transform.position.x - this.wpoint.x;
+                        this.mouse_distant_y = hitObject.transform.position.y - this.wpoint.y;
+                        this.TweenPREFABSNUM = (hitObject.GetComponent("EditorButton") as EditorButton).usefull_num;
                     }
-                    else if (gameObject.name == "HintPREFAB")
+                    else if (hitObject.name == "HintPREFAB")
                     {
                         this.is_dragging = 4;
                         this.wpoint = this.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
                         this.Min_Move = this.wpoint;
                         this.Can_Move = 0;
-                        this.mouse_distant_x = gameObject.transform.position.x - this.wpoint.x;
-                        this.mouse_distant_y = gameObject.transform.position.y - this.wpoint.y;
-                        this.TweenPREFABSNUM = (gameObject.GetComponent("EditorButton") as EditorButton).usefull_num;
+                        this.mouse_distant_x = hitObject.transform.position.x - this.wpoint.x;
+                        this.mouse_distant_y = hitObject.transform.position.y - this.wpoint.y;
+                        this.TweenPREFABSNUM = (hitObject.GetComponent("EditorButton") as EditorButton).usefull_num;
                     }
                     else
                     {
                         // A hit may land on a child collider, so the search walks up to the
                         // nearest ancestor whose name starts with "Objects/". If the root is
                         // reached without a match, nothing is selected.
-                        while (gameObject.name.IndexOf("Objects/") != 0 && gameObject.transform.parent != null)
-                            gameObject = gameObject.transform.parent.gameObject;
-                        MonoBehaviour.print(gameObject.name);
-                        if (gameObject.name.IndexOf("Objects/") == 0)
+                        while (hitObject.name.IndexOf("Objects/") != 0 && hitObject.transform.parent != null)
+                            hitObject = hitObject.transform.parent.gameObject;
+                        MonoBehaviour.print(hitObject.name);
+                        if (hitObject.name.IndexOf("Objects/") == 0)
                         {
                             this.ObjGroupsInt = 0;
-                            this.LevelDragObject = gameObject;
+                            this.LevelDragObject = hitObject;
                             this.is_dragging = 1;
                             this.wpoint = this.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
                             this.Min_Move = this.wpoint;
                             this.Can_Move = 0;
-                            this.mouse_distant_x = gameObject.transform.position.x - this.wpoint.x;
-                            this.mouse_distant_y = gameObject.transform.position.y - this.wpoint.y;
+                            this.mouse_distant_x = hitObject.transform.position.x - this.wpoint.x;
+                            this.mouse_distant_y = hitObject.transform.position.y - this.wpoint.y;
                             // Substring(8) drops the 8-character "Objects/" prefix, leaving the
                             // name used in the XML and by GUIwindowName.
-                            this.SelectObjectWindow(gameObject.name.Substring(8));
+                            this.SelectObjectWindow(hitObject.name.Substring(8));
                         }
                     }
                 }
@@ -254,8 +254,8 @@ public partial class LevelEditorScript : MonoBehaviour
                     // type 1 button with usefull_num 1 sets the dark-level confirmation flag.
                     if (hitInfo.collider.GetComponent("EditorButton"))
                     {
-                        int num2 = hitInfo.collider.GetComponent<EditorButton>().button_type;
-                        if (num2 == 0)
+                        int buttonType = hitInfo.collider.GetComponent<EditorButton>().button_type;
+                        if (buttonType == 0)
                         {
                             // A palette drag is allowed while adding inside an object, or
                             // otherwise only when ObjGroupsInt is 0.
@@ -270,7 +270,7 @@ public partial class LevelEditorScript : MonoBehaviour
                                 this.old_menue_btn_pos_y = this.MenueDragObject.transform.position.y;
                             }
                         }
-                        else if (num2 == 1)
+                        else if (buttonType == 1)
                         {
                             if (hitInfo.collider.GetComponent<EditorButton>().usefull_num == 1)
                                 this.GUIdarklevelconfirm = true;
@@ -283,8 +283,8 @@ public partial class LevelEditorScript : MonoBehaviour
             }
             if (Input.GetMouseButton(0))
             {
-                int num2 = this.is_dragging;
-                if (num2 == 1)
+                int dragMode = this.is_dragging;
+                if (dragMode == 1)
                 {
                     this.mainCamera = this.FindCamera();
                     this.wpoint = this.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
@@ -339,7 +339,7 @@ public partial class LevelEditorScript : MonoBehaviour
                     this.RealWposX = this.LevelDragObject.transform.position.x;
                     this.RealWposY = this.LevelDragObject.transform.position.y;
                 }
-                else if (num2 == 2)
+                else if (dragMode == 2)
                 {
                     // Palette proxies follow the cursor without snapping. Snapping happens on
                     // drop.
@@ -351,7 +351,7 @@ public partial class LevelEditorScript : MonoBehaviour
                     pos.y = this.wpoint.y;
                     this.MenueDragObject.transform.position = pos;
                 }
-                else if (num2 == 3)
+                else if (dragMode == 3)
                 {
                     this.mainCamera = this.FindCamera();
                     this.wpoint = this.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
@@ -388,7 +388,7 @@ public partial class LevelEditorScript : MonoBehaviour
                         this.GUItweenY[this.TweenPREFABSNUM] = this.TweenPREFABS[this.TweenPREFABSNUM].transform.position.y.ToString();
                     }
                 }
-                else if (num2 == 4)
+                else if (dragMode == 4)
                 {
                     this.mainCamera = this.FindCamera();
                     this.wpoint = this.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
@@ -424,16 +424,16 @@ public partial class LevelEditorScript : MonoBehaviour
             }
             // The release branch also runs if the button is no longer held while in modes 1 or 2,
             // covering a release the frame missed, or when a keyboard commit is forced through
-            // num1.
-            if (Input.GetMouseButtonUp(0) || !Input.GetMouseButton(0) && (this.is_dragging == 1 || this.is_dragging == 2) || num1 == 1)
+            // keysCommit.
+            if (Input.GetMouseButtonUp(0) || !Input.GetMouseButton(0) && (this.is_dragging == 1 || this.is_dragging == 2) || keysCommit == 1)
             {
                 XmlDocument doc = new XmlDocument();
                 // Clearing XmlResolver stops the level text from pulling in external entities or
                 // DTDs when it is parsed.
                 doc.XmlResolver = null;
                 XmlNodeList xmlNodeList = null;
-                int num2 = this.is_dragging;
-                if (num2 == 1)
+                int dragMode = this.is_dragging;
+                if (dragMode == 1)
                 {
                     this.is_dragging = 0;
                     // A click that never passed the move threshold changes nothing, so no XML is
@@ -459,7 +459,7 @@ public partial class LevelEditorScript : MonoBehaviour
                         this.editorbridge.applyButton();
                     }
                 }
-                else if (num2 == 2)
+                else if (dragMode == 2)
                 {
                     this.is_dragging = 0;
                     // The palette button returns to its slot before the drop is evaluated.
@@ -518,31 +518,31 @@ public partial class LevelEditorScript : MonoBehaviour
                         }
                         // SetObjName receives the document so the generated name can account for
                         // nodes already present.
-                        string str = this.SetObjName((this.MenueDragObject.GetComponent("EditorButton") as EditorButton).type_name, 1, doc);
+                        string objName = this.SetObjName((this.MenueDragObject.GetComponent("EditorButton") as EditorButton).type_name, 1, doc);
                         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(xmlNodeList);
                         while (enumerator.MoveNext())
                         {
-                            object xml = enumerator.Current;
+                            object parentNode = enumerator.Current;
                             // The template's empty name, x and y attributes are filled by text
                             // replacement, so they must appear exactly as name="", x="" and y="".
                             // Floats are formatted with the current culture.
-                            string xmlText = (this.MenueDragObject.GetComponent("EditorButton") as EditorButton).item_default.Replace("name=\"\"", "name=\"" + str + "\"").Replace("x=\"\"", "x=\"" + this.wpoint.x + "\"").Replace("y=\"\"", "y=\"" + this.wpoint.y + "\"");
+                            string xmlText = (this.MenueDragObject.GetComponent("EditorButton") as EditorButton).item_default.Replace("name=\"\"", "name=\"" + objName + "\"").Replace("x=\"\"", "x=\"" + this.wpoint.x + "\"").Replace("y=\"\"", "y=\"" + this.wpoint.y + "\"");
                             XmlTextReader xmlTextReader = new XmlTextReader(new System.IO.StringReader(xmlText));
                             xmlTextReader.XmlResolver = null;
                             xmlTextReader.MoveToContent();
                             // The node is read into this same document so it can be appended
                             // without an ImportNode call.
                             XmlNode newChild = doc.ReadNode(xmlTextReader);
-                            (xml as XmlElement).AppendChild(newChild);
-                            UnityRuntimeServices.Update(enumerator, xml);
+                            (parentNode as XmlElement).AppendChild(newChild);
+                            UnityRuntimeServices.Update(enumerator, parentNode);
                         }
                         this.SaveXMLDocString(doc);
                         this.editorbridge.applyButton();
                         // The new object is selected, so its window and mark follow it.
-                        this.SelectObjectWindow(str);
+                        this.SelectObjectWindow(objName);
                     }
                 }
-                else if (num2 == 3)
+                else if (dragMode == 3)
                 {
                     this.is_dragging = 0;
                     if (this.Can_Move == 1)
@@ -551,7 +551,7 @@ public partial class LevelEditorScript : MonoBehaviour
                         this.editorbridge.applyButton();
                     }
                 }
-                else if (num2 == 4)
+                else if (dragMode == 4)
                 {
                     this.is_dragging = 0;
                     if (this.Can_Move == 1)

@@ -236,9 +236,9 @@ public partial class LevelEditorScript : MonoBehaviour {
 				string lname = SetObjName("Light", 1, xmldoc);
 				
 				foreach (XmlNode node in nodeList) {
-					string tstring = "<Obj name=\"" + lname + "\" type=\"Light\" intensity=\"1.8\" color=\"#ffdddd\" angx=\"54\" angy=\"-20\"/>";
+					string lightXml = "<Obj name=\"" + lname + "\" type=\"Light\" intensity=\"1.8\" color=\"#ffdddd\" angx=\"54\" angy=\"-20\"/>";
 					
-					XmlTextReader reader = new XmlTextReader(new StringReader(@tstring));  
+					XmlTextReader reader = new XmlTextReader(new StringReader(lightXml));  
 	    			reader.MoveToContent();
 					
 					// ReadNode creates the node for xmldoc, so AppendChild accepts it. A node made
@@ -345,15 +345,15 @@ public partial class LevelEditorScript : MonoBehaviour {
 				GUIwindowType = 0;
 				nodeList = xmldoc2.SelectNodes("//Obj[@type='Light']");
 				
-				UnityScript.Lang.Array tarray = new UnityScript.Lang.Array();
+				UnityScript.Lang.Array lightNames = new UnityScript.Lang.Array();
 				
 				foreach (XmlElement node in nodeList) {
-					tarray.Push(node.GetAttribute("name"));
+					lightNames.Push(node.GetAttribute("name"));
 				}
 					
 				// Lights are listed in document order, so a toolbar index equals the position
 				// among Light objects.
-				ObjLightNames = tarray.ToBuiltin(typeof(string)) as string[];
+				ObjLightNames = lightNames.ToBuiltin(typeof(string)) as string[];
 								
 				// Both branches select the first light whenever at least one light exists. With no
 				// lights, only the edit window is closed.
