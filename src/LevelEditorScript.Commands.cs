@@ -13,15 +13,13 @@ public virtual void SaveXMLDocString(XmlDocument doc) {
 		objCount +=1; 
 	}
 	totalobjects = objCount;
-	int currobj = totalobjects;
 	// Iterate through XML database and generate unique ids for name/state
 		objectPath = doc.SelectNodes("//Obj");
 		foreach(object o in objectPath) {	// Iterate through each obj node
 				
-			currobj +=1;
 			// GetAttribute returns an empty string for a missing attribute, so this catches both
 			// absent and empty names.
-			if (string.Empty + (o as XmlElement).GetAttribute("name") == string.Empty) {		// if no name or state
+			if ((o as XmlElement).GetAttribute("name") == string.Empty) {		// if no name or state
 				(o as XmlElement).SetAttribute("name",SetObjName((o as XmlElement).GetAttribute("type")
 				                                                 ,1,doc));
 			}

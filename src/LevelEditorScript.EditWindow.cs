@@ -12,7 +12,6 @@ public partial class LevelEditorScript : MonoBehaviour
         {
             is_xml_win = 1;
         }
-        XmlDocument xmFile = new XmlDocument();
         // GUIwindowI is the running y offset for rows placed with it, such as toggles and the hint
         // buttons. It restarts at 25 on every call, below the window title. Each row that uses it
         // adds its own height afterwards (25 for a toggle, 35 for the hint buttons).

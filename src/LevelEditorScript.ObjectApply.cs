@@ -22,9 +22,6 @@ public partial class LevelEditorScript : MonoBehaviour
 	/// </summary>
 	public virtual void OBJECTApply() 
 	{
-	// Used only to test the tween checkpoint flags below, so a flag counts as a checkpoint only
-	// when it is exactly true.
-	var everything = true;
 	checknames();
 	var XmlDoc = new XmlDocument();
 	// With no resolver, the document loaded below never fetches external entities or DTDs.
@@ -926,7 +923,7 @@ public partial class LevelEditorScript : MonoBehaviour
 						var reader = new XmlTextReader(new StringReader(pathXml));
 						reader.MoveToContent();
 						var newnode = XmlDoc.ReadNode(reader);
-						(hintelem as XmlElement).AppendChild(newnode);
+						hintelem.AppendChild(newnode);
 					}
 				}
 				else
@@ -1087,7 +1084,7 @@ public partial class LevelEditorScript : MonoBehaviour
 					UnityEngine.Object.Destroy(TweenPREFABS[j]);
 					// A checkpoint flagged true is written with cp="1" and uses the checkpoint
 					// marker prefab. Unflagged points have no cp attribute.
-					if(GUItweenCP[j] == everything)
+					if(GUItweenCP[j])
 					{
 						tweenXml = tweenXml + "<Checkpoint x=\"" + GUItweenX[j] + "\" y=\"" + GUItweenY[j] + "\" cp=\"1\"/>";
 						obj = UnityEngine.Object.Instantiate(TweenPREFABCP,new Vector3(UnityBuiltins.parseFloat(GUItweenX[j]),UnityBuiltins.parseFloat(GUItweenY[j]),z),Quaternion.identity) as UnityEngine.GameObject;
@@ -1106,7 +1103,7 @@ public partial class LevelEditorScript : MonoBehaviour
 				var reader = new XmlTextReader(new StringReader(tweenXml));
 				reader.MoveToContent();
 				var newnode = XmlDoc.ReadNode(reader);
-				(xmlelem as XmlElement).AppendChild(newnode);
+				xmlelem.AppendChild(newnode);
 			}
 		}
 		else
@@ -1140,16 +1137,14 @@ public partial class LevelEditorScript : MonoBehaviour
 			// coordinate, in line with how the XML is left unchanged.
 			if(GUIposX != string.Empty)
 			{
-				var x_np = UnityBuiltins.parseFloat(GUIposX);
 				var localPos = LevelDragObject.transform.localPosition;
-				localPos.x = x_np;
+				localPos.x = UnityBuiltins.parseFloat(GUIposX);
 				LevelDragObject.transform.localPosition = localPos;
 			}
 			if(GUIposY != string.Empty)
 			{
-				var y_np = UnityBuiltins.parseFloat(GUIposY);
 				var localPos = LevelDragObject.transform.localPosition;
-				localPos.y = y_np;
+				localPos.y = UnityBuiltins.parseFloat(GUIposY);
 				LevelDragObject.transform.localPosition = localPos;
 			}
 			// World coordinates are read again after the move, because with a parent they differ

@@ -116,8 +116,7 @@ public partial class LevelEditorScript : MonoBehaviour
         }
         // Each index listed below has its own panel mapped onto a shared one; an index not listed
         // keeps its own value, and a name not found keeps 9999.
-        int switchValue = GUIwindowType;
-        switch (switchValue)
+        switch (GUIwindowType)
         {
             case 5:
             case 20:
@@ -196,10 +195,9 @@ public partial class LevelEditorScript : MonoBehaviour
             while (enumerator2.MoveNext())
             {
                 object current2 = enumerator2.Current;
-                string text = null;
                 // A new hint starts hidden, with a path of two checkpoints one unit apart at (0,0)
                 // and (1,0).
-                text = "<Obj name=\"Hint\" type=\"Hint\" popup=\"0\" arrow=\"0\"><Path><Checkpoint x=\"0\" y=\"0\" /><Checkpoint x=\"1\" y=\"0\" /></Path></Obj>";
+                string text = "<Obj name=\"Hint\" type=\"Hint\" popup=\"0\" arrow=\"0\"><Path><Checkpoint x=\"0\" y=\"0\" /><Checkpoint x=\"1\" y=\"0\" /></Path></Obj>";
                 XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text));
                 xmlTextReader.MoveToContent();
                 XmlNode newChild = xmlDocument.ReadNode(xmlTextReader);
@@ -236,10 +234,9 @@ public partial class LevelEditorScript : MonoBehaviour
         while (enumerator2.MoveNext())
         {
             object current = enumerator2.Current;
-            string text = null;
             // The result of printPath is spliced into the XML as raw text, so it must be
             // well-formed Checkpoint markup or ReadNode throws.
-            text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("<Obj name=\"Hint\" type=\"Hint\" popup=\"0\" arrow=\"0\"><Path>", (CGameScreen.g as CLevelScreen).printPath()), "</Path></Obj>");
+            string text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("<Obj name=\"Hint\" type=\"Hint\" popup=\"0\" arrow=\"0\"><Path>", (CGameScreen.g as CLevelScreen).printPath()), "</Path></Obj>");
             XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text));
             xmlTextReader.MoveToContent();
             XmlNode newChild = xmlDocument.ReadNode(xmlTextReader);

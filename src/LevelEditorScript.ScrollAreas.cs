@@ -9,7 +9,7 @@ public partial class LevelEditorScript : MonoBehaviour
 
         // Content height is one 25-px row per tween point plus 55 px for the button row and the
         // vel/start/delay row, so every point row stays reachable by scrolling.
-        scrollViewVector = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), (Vector2) scrollViewVector, new Rect(0, 0, Screen.width * 0.25f-30, GUItweenX.Length * 25 + 55));
+        scrollViewVector = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), scrollViewVector, new Rect(0, 0, Screen.width * 0.25f-30, GUItweenX.Length * 25 + 55));
         
         if(GUI.Button(new Rect(0, 0, (Screen.width * 0.25f-30)*0.5f, 30), "Add Tween")) {
             
@@ -103,8 +103,7 @@ public partial class LevelEditorScript : MonoBehaviour
 
             GUItweenX[i] = GUI.TextField(new Rect(((Screen.width * 0.25f-30)*0.25f), (i) * 25+55, (Screen.width * 0.25f-30)*0.25f, 20), GUItweenX[i]);
             GUItweenY[i] = GUI.TextField(new Rect(((Screen.width * 0.25f-30)*0.5f), (i) * 25+55, (Screen.width * 0.25f-30)*0.25f, 20), GUItweenY[i]);
-            // The ternary turns the toggle result into a plain true or false.
-            GUItweenCP[i] =  GUI.Toggle(new Rect((Screen.width * 0.25f-30)*0.75f, (i) * 25+55, (Screen.width * 0.25f-30)*0.25f, 20), GUItweenCP[i], "")? 1==1: 1==0;
+            GUItweenCP[i] = GUI.Toggle(new Rect((Screen.width * 0.25f-30)*0.75f, (i) * 25+55, (Screen.width * 0.25f-30)*0.25f, 20), GUItweenCP[i], "");
         }
         GUI.EndScrollView();
 
@@ -118,7 +117,7 @@ public partial class LevelEditorScript : MonoBehaviour
         int i;
         // Hint content gets 65 extra px instead of 55 so the Add Last and Del Last buttons under
         // the rows can still be scrolled to.
-        scrollViewVector = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), (Vector2) scrollViewVector, new Rect(0, 0, Screen.width * 0.25f-30, GUIhintX.Length * 25 + 65));
+        scrollViewVector = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), scrollViewVector, new Rect(0, 0, Screen.width * 0.25f-30, GUIhintX.Length * 25 + 65));
         // Prepends a hint point at (0, 0); every existing marker then shifts one place, so its
         // usefull_num is raised to i+1 to keep matching its list index.
         if(GUI.Button(new Rect(0, 0, (Screen.width * 0.25f-30)*0.5f, 30), "Add First")) {
@@ -231,7 +230,7 @@ public partial class LevelEditorScript : MonoBehaviour
         int i;
         // Internals use their own scroll state and 35-px rows with a 35-px offset for the toggle
         // button.
-        scrollViewVector2 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), (Vector2) scrollViewVector2, new Rect(0, 0, Screen.width * 0.25f-30, GUIinternalNames.Length * 35 + 35));
+        scrollViewVector2 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, GUIscrollHeight), scrollViewVector2, new Rect(0, 0, Screen.width * 0.25f-30, GUIinternalNames.Length * 35 + 35));
         var addInternalText = "Add Internal";
         // is_adding_internal acts as a 0/1 flag, and the button label shows the action a click
         // will take.
@@ -264,7 +263,7 @@ public partial class LevelEditorScript : MonoBehaviour
         int i;
         // The action, music and ambiance lists are shown in a fixed 35-px strip that scrolls
         // through one 35-px button per entry.
-        scrollViewVector3 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, 35), (Vector2) scrollViewVector3, new Rect(0, 0, Screen.width * 0.25f-30, actionList.Length * 35));
+        scrollViewVector3 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, 35), scrollViewVector3, new Rect(0, 0, Screen.width * 0.25f-30, actionList.Length * 35));
         for (i = 0; i < actionList.Length; ++i) {         
             if(GUI.Button(new Rect(0, (i) * 35, Screen.width * 0.25f-30, 30), "" + actionList[i])) {
                 GUIaction = actionList[i];
@@ -283,7 +282,7 @@ public partial class LevelEditorScript : MonoBehaviour
 
     public virtual void MusicScrollArea(){
         int i;
-        scrollViewVector4 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, 35), (Vector2) scrollViewVector4, new Rect(0, 0, Screen.width * 0.25f-30, musicList.Length * 35));
+        scrollViewVector4 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, 35), scrollViewVector4, new Rect(0, 0, Screen.width * 0.25f-30, musicList.Length * 35));
         for (i = 0; i < musicList.Length; ++i) {         
             if(GUI.Button(new Rect(0, (i) * 35, Screen.width * 0.25f-30, 30), "" + musicList[i])) {
                 GUImusic = musicList[i];
@@ -298,7 +297,7 @@ public partial class LevelEditorScript : MonoBehaviour
     
     public virtual void AmbianceScrollArea(){
         int i;
-        scrollViewVector5 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, 35), (Vector2) scrollViewVector5, new Rect(0, 0, Screen.width * 0.25f-30, ambianceList.Length * 35));
+        scrollViewVector5 = GUI.BeginScrollView(new Rect(5, GUIwindowI, Screen.width*0.25f-10, 35), scrollViewVector5, new Rect(0, 0, Screen.width * 0.25f-30, ambianceList.Length * 35));
         for (i = 0; i < ambianceList.Length; ++i) {         
             if(GUI.Button(new Rect(0, (i) * 35, Screen.width * 0.25f-30, 30), "" + ambianceList[i])) {
                 GUIambiance = ambianceList[i];

@@ -24,7 +24,6 @@ public partial class LevelEditorScript : MonoBehaviour
         // parsed.
         xmlDocument.XmlResolver = null;
         int counter = 0;
-        counter = 0;
         // Hint markers from the previous selection are destroyed first, so they are cleared even
         // when the new object has no hint path. HintPREFABS is only replaced in the type-32
         // branch, so for other kinds it still holds the destroyed objects until a type-32 object
@@ -75,8 +74,7 @@ public partial class LevelEditorScript : MonoBehaviour
             GUIwindowParentNameNew = GUIwindowParentName;
             // Each case reads only the attributes its kind uses. Fields not read here keep the
             // values from the previously picked object.
-            int windowType = GUIwindowType;
-            switch (windowType)
+            switch (GUIwindowType)
             {
                 case 0:
                     GUIintensity = (entry as XmlElement).GetAttribute("intensity");

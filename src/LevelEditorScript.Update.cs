@@ -12,7 +12,6 @@ public partial class LevelEditorScript : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool flag1 = true;
         // keyboardControl of 0 means no IMGUI text field owns the keyboard; without this check,
         // typing "D" or Delete in a field would duplicate or delete objects.
         if (GUIUtility.keyboardControl == 0 && this.is_xml_win == 0)
@@ -35,7 +34,7 @@ public partial class LevelEditorScript : MonoBehaviour
         }
         // Nudging, picking and dragging run only while the bridge reports m_staticDecode equal to
         // true, under the same focus and XML-window guard as the shortcuts.
-        if (this.editorbridge.m_staticDecode == flag1 && GUIUtility.keyboardControl == 0 && this.is_xml_win == 0)
+        if (this.editorbridge.m_staticDecode && GUIUtility.keyboardControl == 0 && this.is_xml_win == 0)
         {
             // Set to 1 when the post-nudge timer expires, which forces the release branch below to
             // write the nudged position into the XML as if a drag had ended.

@@ -124,7 +124,7 @@ public partial class LevelEditorScript : MonoBehaviour {
 	private float nextMove;
 	
 	public virtual void  Start (){
-		TextAsset templateLevel = (TextAsset)(Resources.Load("Levels/Template", typeof(TextAsset))) as TextAsset;
+		TextAsset templateLevel = (TextAsset)Resources.Load("Levels/Template", typeof(TextAsset));
 		
 		editorbridge.m_text = templateLevel.text;
 		// Starts prev_m_text equal to the current text, so there is a valid previous state from
@@ -180,7 +180,7 @@ public partial class LevelEditorScript : MonoBehaviour {
 		}
 		
 		if(GUI.Button(new Rect(Screen.width-(Screen.width*0.25f) ,Screen.height-(Screen.height*0.25f) + 75,100,25), "New Scene")) {
-			TextAsset templateLevel = (TextAsset)(Resources.Load("Levels/Template", typeof(TextAsset))) as TextAsset;
+			TextAsset templateLevel = (TextAsset)Resources.Load("Levels/Template", typeof(TextAsset));
 			
 			// Keeps the text as it was before the template replaces it.
 			prev_m_text = editorbridge.m_text;
