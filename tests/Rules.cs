@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, through the same scene.</summary>
+/// <summary>The rules that the editor and the game pieces rest on, through the same scene.</summary>
 public class Rules
 {
     static Session Loaded(string level)
@@ -131,7 +131,7 @@ public class Rules
     [Fact]
     public void AreaButtonFiresOnlyOnReleaseOverItAndTheNearerWins()
     {
-        Session s = GameJobs.Playing();
+        Session s = GameTests.Playing();
         s.Run("drag 40 40 300 300");
         Assert.StartsWith("CLICK", Host.sounds.Single());
         Assert.False(CGameState.g.m_hintShown);
@@ -150,8 +150,8 @@ public class Rules
     [Fact]
     public void ArrowsCloseFadeAndAreDestroyed()
     {
-        Session s = GameJobs.Playing();
-        CArrow pointer = GameJobs.Arrows().Single();
+        Session s = GameTests.Playing();
+        CArrow pointer = GameTests.Arrows().Single();
         s.Click("Stop");
         s.Run("wait " + (CArrow.FADEIN_TIME + 0.05f));
         Assert.False(pointer);

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of the game pieces, in a tutorial level played from the editor.</summary>
-public class GameJobs
+/// <summary>What the game pieces do, one test each, in a tutorial level played from the editor.</summary>
+public class GameTests
 {
     public const string TutorialLevel = "<Level><Obj name=\"Bird1\" type=\"Bird\" x=\"-3\" y=\"0\"/><Obj name=\"Hint\" type=\"Hint\" popup=\"0\" arrow=\"0\"><Path><Checkpoint x=\"1\" y=\"0\"/><Checkpoint x=\"3\" y=\"2\"/></Path></Obj></Level>";
 
@@ -21,7 +21,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G1_AreaButtonClicksAndShowsTheHint()
+    public void AreaButtonClicksAndShowsTheHint()
     {
         Session s = new Session();
         s.Load(TutorialLevel);
@@ -36,7 +36,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G2_ArrowFadesInBlinksCarriesItsBubbleAndFollows()
+    public void ArrowFadesInBlinksCarriesItsBubbleAndFollows()
     {
         Session s = new Session();
         GameObject bubble = new GameObject("Bubble");
@@ -66,7 +66,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G3_TutorialLevelShowsThePointerThenTheGuideAndRecordsThePath()
+    public void TutorialLevelShowsThePointerThenTheGuideAndRecordsThePath()
     {
         Session s = Playing();
         CArrow pointer = Arrows().Single();

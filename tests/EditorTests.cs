@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of the editor, driven through the example's scene.</summary>
-public class EditorJobs
+/// <summary>What a person does with the editor, one test each, driven through the example's scene.</summary>
+public class EditorTests
 {
     [Fact]
-    public void E1_StartLoadsTheTemplateAndShowsTheFirstBasicsGroup()
+    public void StartLoadsTheTemplateAndShowsTheFirstBasicsGroup()
     {
         Session s = new Session();
         Assert.Contains("<Bonus ropehigh=\"25\" ropelow=\"20\" />", s.xml);
@@ -15,7 +15,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E2_XmlWindowEditsAndAppliesTheText()
+    public void XmlWindowEditsAndAppliesTheText()
     {
         Session s = new Session();
         s.Click("Show XML");
@@ -32,7 +32,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E3_ApplyLaysOutTheLevelAndWritesTheOpenWindow()
+    public void ApplyLaysOutTheLevelAndWritesTheOpenWindow()
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
@@ -50,7 +50,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E4_PlayAndStop()
+    public void PlayAndStop()
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
@@ -66,7 +66,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E5_NewSceneReplacesTheLevelWithTheTemplate()
+    public void NewSceneReplacesTheLevelWithTheTemplate()
     {
         Session s = new Session();
         string template = s.xml;
@@ -77,7 +77,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E6_SaveSceneSendsTheLevelOnOneLine()
+    public void SaveSceneSendsTheLevelOnOneLine()
     {
         Session s = new Session();
         s.Click("Show XML");
@@ -89,7 +89,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E7_LoadSceneAsksThePageAndTakesItsLevel()
+    public void LoadSceneAsksThePageAndTakesItsLevel()
     {
         Session s = new Session();
         s.Click("Load Scene");
@@ -102,7 +102,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E8_UndoGoesOneStepBackAndKeepsOnlyOne()
+    public void UndoGoesOneStepBackAndKeepsOnlyOne()
     {
         Session s = new Session();
         s.Drop("Bird", 1, 1);
@@ -118,7 +118,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E9_TabsShowTheirFirstGroupAndNextCycles()
+    public void TabsShowTheirFirstGroupAndNextCycles()
     {
         Session s = new Session();
         LevelEditorScript e = s.editor;
@@ -139,7 +139,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E10_LightsTabAddsEditsAndRemovesLights()
+    public void LightsTabAddsEditsAndRemovesLights()
     {
         Session s = new Session();
         s.Click("Lights");
@@ -157,7 +157,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E11_DraggingAPaletteButtonAddsAnObject()
+    public void DraggingAPaletteButtonAddsAnObject()
     {
         Session s = new Session();
         s.Drop("Bird", -4.72f, -2.04f);
@@ -171,7 +171,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E12_SelectDragAndNudge()
+    public void SelectDragAndNudge()
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
@@ -188,7 +188,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E13_ObjectWindowAppliesRenameRetypeAndReparent()
+    public void ObjectWindowAppliesRenameRetypeAndReparent()
     {
         Session s = new Session();
         s.Drop("Rock", 1, 0);
@@ -210,7 +210,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E14_RemoveDeletesTheSelectedObject()
+    public void RemoveDeletesTheSelectedObject()
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
@@ -226,7 +226,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E15_DuplicateCopiesTheObjectWithItsChildren()
+    public void DuplicateCopiesTheObjectWithItsChildren()
     {
         Session s = new Session();
         s.Load("<Level><Obj name=\"Bird1\" type=\"Bird\"/><Obj name=\"Rock1\" type=\"Rock\" x=\"2\" y=\"1\"><Obj name=\"Cutter1\" type=\"InternalCutter\" x=\"1\"/></Obj></Level>");
@@ -245,7 +245,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E16_TweenPathIsAddedEditedDraggedAndDeleted()
+    public void TweenPathIsAddedEditedDraggedAndDeleted()
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
@@ -269,7 +269,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E17_AddInternalDropsInsideTheSelectedObject()
+    public void AddInternalDropsInsideTheSelectedObject()
     {
         Session s = new Session();
         s.Drop("Rock", 2, 1);
@@ -289,7 +289,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E18_PickersFillTheFieldAndApply()
+    public void PickersFillTheFieldAndApply()
     {
         Session s = new Session();
         s.Drop("Rock", 0, 0);
@@ -305,7 +305,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E19_LevelSettingsAndSceneryButtons()
+    public void LevelSettingsAndSceneryButtons()
     {
         Session s = new Session();
         s.Drop("Bird", 1, 1);
@@ -330,7 +330,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E20_HintWindowEditsTheHintAndItsPath()
+    public void HintWindowEditsTheHintAndItsPath()
     {
         Session s = new Session();
         s.Click("Scenery");
@@ -362,7 +362,7 @@ public class EditorJobs
     }
 
     [Fact]
-    public void E21_MarksFollowTheSelectionAndThePointer()
+    public void MarksFollowTheSelectionAndThePointer()
     {
         Session s = new Session();
         s.Drop("Rock", 2, 1);
